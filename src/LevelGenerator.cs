@@ -309,7 +309,7 @@ public class LevelGenerator : MonoBehaviour
 		int     EnemyArrayUpdator            = 0;
 		// In low quality the uboat list is refreshed each time, dropping destroyed ones; otherwise
 		// the list from Start is reused.
-		if (NodeSystem.HighGraphicQuality == false) 
+		if (NodeSystem.HighGraphicQuality != 1) 
 		{
 			enemy_uboat  = GameObject.FindGameObjectsWithTag("uboat");
 		}

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AirPlaneSupply : MonoBehaviour
+{
+	public bool Resupply;
+	public Vector3 NewPosition;
+}

@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class EnemyTorpedo : MonoBehaviour
+{
+	public int torpedo_timer;
+}
