@@ -279,7 +279,7 @@ public class LevelGenerator : MonoBehaviour
 		// Reset first so the flag is false when no cargo is found.
 		NodeSystem.CargoInRange = false;
 
-		for(int CargoUpdator=0; CargoUpdator<cargos.Length-1; CargoUpdator++)
+		for(int CargoUpdator=0; CargoUpdator<cargos.Length; CargoUpdator++)
 		{
 			cargodist       = Vector3.Distance(ShipBodyPosition.transform.position, cargos[CargoUpdator].transform.position);
 			// Cargo without a Renderer is skipped and never marks cargo in range.
@@ -317,7 +317,7 @@ public class LevelGenerator : MonoBehaviour
 		EnemyArrayUpdator = 0;	
 		
 		
-		for(EnemyArrayUpdator=0; EnemyArrayUpdator < enemy_uboat.Length-1; EnemyArrayUpdator++)
+		for(EnemyArrayUpdator=0; EnemyArrayUpdator < enemy_uboat.Length; EnemyArrayUpdator++)
 		{	
 			if(enemy_uboat[EnemyArrayUpdator] != null) 	
 			{
@@ -342,7 +342,7 @@ public class LevelGenerator : MonoBehaviour
 		EnemyArrayUpdator = 0;	
 
 		
-		for(EnemyArrayUpdator=0; EnemyArrayUpdator < enemy_apache.Length-1; EnemyArrayUpdator++)
+		for(EnemyArrayUpdator=0; EnemyArrayUpdator < enemy_apache.Length; EnemyArrayUpdator++)
 		{	
 			if(enemy_apache[EnemyArrayUpdator] != null) 	
 			{

@@ -1768,11 +1768,9 @@ public class ShipController : MonoBehaviour
 					}
 					if (i == 2)
 					{
-						// The nearest air object is looked up before the range test, so with no
-						// air object present this test reads a missing target.
 						this.RocketTarget = this.GetNearestAirObject();
 						NodeSystem.Tech_MissleTarget = this.RocketTarget;
-						if (!(Vector3.Distance(this.RocketTarget.transform.position, this.transform.position) >= 400))
+						if (this.RocketTarget != null && !(Vector3.Distance(this.RocketTarget.transform.position, this.transform.position) >= 400))
 						{
 							if (!(NodeSystem.TechPoint < this.PointCostArray[i]))
 							{
