@@ -107,7 +107,7 @@ public static class Scenes
 		GameObject ship = Make("Ship");
 		ship.tag = "Player";
 		Rigidbody body = ship.AddComponent<Rigidbody>();
-		body.mass = 10;
+		body.mass = 5;
 		body.drag = 1;
 		body.angularDrag = 0.5f;
 		ship.AddComponent<SphereCollider>().radius = 3;
@@ -188,7 +188,8 @@ public static class Scenes
 		go.tag = tag;
 		if (tag == "uboat" || tag == "typhoon") go.AddComponent<health>().Health = 10000;
 		if (tag == "uboat" || tag == "typhoon" || tag == "airobj" || tag == "airjet") go.AddComponent<SphereCollider>().radius = 10;
-		if (tag == "cargo") go.AddComponent<Renderer>();
+		// A crate stays hidden until the ship's detector finds it.
+		if (tag == "cargo") go.AddComponent<Renderer>().enabled = false;
 		if (tag == "enemytorpedo") go.AddComponent<EnemyTorpedo>();
 		return go;
 	}
