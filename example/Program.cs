@@ -35,6 +35,7 @@ public static class Program
 			{
 				case "scene":
 					Host.LoadLevel(a[1]);
+					Frame();
 					break;
 				case "frames":
 					for (int i = int.Parse(a[1]); i > 0; i--) Frame();

@@ -144,6 +144,8 @@ public static class Scenes
 		// The propulsion slider starts at its middle, which is stop.
 		controller.NewGUI_Propulsion_Precent = 0.5f;
 		controller.NewGUI_Propulsion_TouchYPosition = 300;
+		// The plasma weapon starts charged: it fires when its button is pressed.
+		controller.PlasmaWeapon_Recharge_time = 1000;
 		foreach (string foam in new string[] { "foamObject", "PeriscopeFoam", "Propeller_foamObject" })
 		{
 			GameObject emitter = Make(foam, ship);

@@ -14,7 +14,7 @@ public class HudTests
 		ShipController ship = Submarine();
 		Frames(501);
 		Assert.True(ship.Inventory_Trade);
-		// Looking away from the enemy ahead keeps the plasma button off the trader's buttons.
+		// Looking away from the enemy ahead keeps the plasma button off the buttons below it.
 		ship.Periscope_Object.transform.localEulerAngles = new Vector3(0, 180, 0);
 		NodeSystem.Cash = 100000;
 		ShipController.ShipHealth = 1000;
@@ -242,6 +242,8 @@ public class HudTests
 	public void HelpLayerCloseIsCountedUntilItStaysHidden()
 	{
 		Load("Submarine", ("lqs", 6));
+		Find<ShipController>().Periscope_Object.transform.localEulerAngles = new Vector3(0, 180, 0);
+		Frames(1);
 		Click("Close Help");
 		Assert.Equal(7, PlayerPrefs.GetInt("lqs"));
 		Frames(1);

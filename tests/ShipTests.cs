@@ -137,15 +137,15 @@ public class ShipTests
 	{
 		ShipController ship = Submarine();
 		health enemy = Tagged("uboat")[0].GetComponent<health>();
+		Click("GUI_ICONS[41]");
 		Frames(60);
+		Assert.Equal(10000, enemy.Health);
+		Frames(1);
 		Assert.InRange(enemy.Health, 10000 - 8999, 10000 - 3000);
 		Assert.StartsWith("Plasma Damage: ", NodeSystem.ItemGetString);
 		Assert.True(ShipController.BatteryStatus < 80);
-		float hit = enemy.Health;
-		Frames(850);
-		Click("GUI_ICONS[41]");
-		Frames(61);
-		Assert.True(enemy.Health < hit);
+		Frames(100);
+		Assert.True(Shows("GUI_ICONS[42]") && Shows("16%"));
 		GameObject torpedo = Scenes.Spawn("enemytorpedo", 20, 0, 20);
 		NodeSystem.TorpedoPlasmaCanonTarget = torpedo;
 		Frames(60);
