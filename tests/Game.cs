@@ -20,7 +20,6 @@ public static class Game
 		MainMenu.MAinMenuGUIState = 0;
 		ShipController.target_depth = 0;
 		ShipController.depht_controll_bybutton = false;
-		Host.Exceptions = 0;
 		Host.LoadLevel(scene);
 		Host.Frame();
 	}

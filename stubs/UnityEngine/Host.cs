@@ -27,7 +27,6 @@ namespace UnityEngine
 
 		public static List<GameObject> Objects = new List<GameObject>();
 		public static List<Drawing> Drawn = new List<Drawing>();
-		public static int Exceptions;
 		/// <summary>A click at this GUI point (from the top-left) is offered to the next frame's buttons.</summary>
 		public static Vector2? Click;
 		internal static List<Object> destroyQueue = new List<Object>();
@@ -170,7 +169,6 @@ namespace UnityEngine
 
 		static void LogException(Exception e)
 		{
-			Exceptions++;
 			string at = e.StackTrace == null ? string.Empty : e.StackTrace.Split('\n')[0].Trim();
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n  " + at);
 		}
@@ -266,12 +264,7 @@ namespace UnityEngine
 	/// <summary>The engine's web request: the stats server is not ours, so it prints the address and sends nothing.</summary>
 	public class WWW
 	{
-		public string url;
-		public WWW(string url)
-		{
-			this.url = url;
-			Console.WriteLine("WWW request (not sent): " + url);
-		}
+		public WWW(string url) { Console.WriteLine("WWW request (not sent): " + url); }
 		public static string EscapeURL(string s) { return System.Net.WebUtility.UrlEncode(s); }
 	}
 

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		/// <summary>Copies the object, its children and its components, keeping the original's active state.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
