@@ -59,7 +59,7 @@ public static class Program
 					break;
 				case "objects":
 					foreach (GameObject go in Host.Objects)
-						if (go.activeInHierarchy && (a.Length < 2 || go.tag == a[1])) Console.WriteLine(go.name + "  " + go.tag + "  " + go.transform.position);
+						if (go.activeInHierarchy && (a.Length < 2 || go.tag == a[1])) Console.WriteLine(go.name + "  " + go.tag + "  " + go.transform.position + (go.renderer != null && !go.renderer.enabled ? "  (hidden)" : string.Empty));
 					break;
 				case "pref":
 					if (a.Length > 2) PlayerPrefs.SetInt(a[1], int.Parse(a[2]));

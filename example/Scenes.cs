@@ -29,7 +29,7 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Camera(string name, GameObject parent)
+	static GameObject CameraObject(string name, GameObject parent)
 	{
 		GameObject go = Make(name, parent);
 		go.tag = "MainCamera";
@@ -68,7 +68,7 @@ public static class Scenes
 
 	static void MainMenuScene()
 	{
-		Camera("Main Camera", null);
+		CameraObject("Main Camera", null);
 		GameObject menu = Make("Menu");
 		menu.AddComponent<MainMenu>();
 		HowToPlay help = menu.AddComponent<HowToPlay>();
@@ -88,7 +88,7 @@ public static class Scenes
 		GameObject screen = Make("Upgrade");
 		screen.AddComponent<AudioSource>();
 		Upgrade upgrade = screen.AddComponent<Upgrade>();
-		upgrade.MainCamera = Camera("Main Camera", null);
+		upgrade.MainCamera = CameraObject("Main Camera", null);
 		upgrade.CamPos = new GameObject[6];
 		upgrade.GUIShipGameObjects = new GameObject[6];
 		for (int i = 0; i < 6; i++)
@@ -130,7 +130,7 @@ public static class Scenes
 		ShipController controller = ship.AddComponent<ShipController>();
 		GameObject rig = Make("CameraRig");
 		controller.Periscope_Object = Make("Periscope_Object", ship);
-		controller.Cameras = new GameObject[] { Camera("OrbitCamera", rig), Camera("AirDefense_Camera", ship), Camera("StrategyCamera", ship), Camera("Periscope_Camera", controller.Periscope_Object) };
+		controller.Cameras = new GameObject[] { CameraObject("OrbitCamera", rig), CameraObject("AirDefense_Camera", ship), CameraObject("StrategyCamera", ship), CameraObject("Periscope_Camera", controller.Periscope_Object) };
 		controller.Cameras[0].transform.localPosition = new Vector3(0, 3, -10);
 		controller.Cameras[2].transform.localPosition = new Vector3(0, 300, 0);
 		controller.Cameras[2].transform.localEulerAngles = new Vector3(90, 0, 0);
