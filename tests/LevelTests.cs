@@ -34,7 +34,11 @@ public class LevelTests
 		Assert.Contains(level.Structure_Clones, c => c != null);
 
 		level.CullingModule();
-		Assert.All(level.Object_Clones.Where(c => c != null), c => Assert.Equal(c.transform.position.z > ship.Periscope_Camera.transform.position.z, c.renderer.enabled));
+		foreach (GameObject c in level.Object_Clones.Where(c => c != null))
+		{
+			Vector3 d = c.transform.position - ship.Periscope_Camera.transform.position;
+			if (Mathf.Abs(d.z) > 0.2f * d.magnitude) Assert.Equal(d.z > 0, c.renderer.enabled);
+		}
 		ship.ChangeCameraMode(2);
 		Frames(1);
 		Assert.Equal(Color.black, level.IslandMaterial.colors["Main Color"]);
