@@ -31,7 +31,7 @@ public class LevelTests
 		Assert.True(Quaternion.Angle(clone.transform.rotation, Quaternion.Euler(0, level.Object_RotationY[i], 0)) < 0.1f);
 		Assert.Equal(level.Object_Scale[i], clone.transform.localScale.x);
 		Assert.NotNull(clone.GetComponent<OnBecameVisible_Swicher>());
-		Assert.Contains(level.Structure_Clones, c => c != null);
+		Assert.Equal(LevelGenerator.Structure_Positions.Take(7).Count(p => p.magnitude < 1550), level.Structure_Clones.Count(c => c != null));
 
 		level.CullingModule();
 		foreach (GameObject c in level.Object_Clones.Where(c => c != null))

@@ -67,10 +67,10 @@ public class ShipTests
 		ShipController ship = Submarine();
 		ShipController.target_depth = 0.15f;
 		Frames(1);
-		Assert.Equal(0, ship.rigidbody.velocity.y);
+		Assert.Equal(0, ship.gameObject.rigidbody.velocity.y);
 		ShipController.target_depth = -0.25f;
 		Frames(1);
-		Assert.True(ship.rigidbody.velocity.y < 0);
+		Assert.True(ship.gameObject.rigidbody.velocity.y < 0);
 	}
 
 	[Fact]

@@ -81,7 +81,6 @@ namespace UnityEngine
 		public readonly Transform transform;
 		internal List<Component> components = new List<Component>();
 
-		public GameObject() : this("GameObject") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -143,16 +142,9 @@ namespace UnityEngine
 		internal GameObject owner;
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		[Obsolete("the active property is deprecated on components. Please use gameObject.active instead.")]
 		public bool active { get { return owner.activeInHierarchy; } set { owner.SetActive(value); } }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public Renderer renderer { get { return owner.renderer; } }
 		public AudioSource audio { get { return owner.audio; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public Camera camera { get { return owner.camera; } }
-		public ParticleEmitter particleEmitter { get { return owner.particleEmitter; } }
 	}
 
 	public class Behaviour : Component
