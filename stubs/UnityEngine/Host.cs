@@ -51,12 +51,7 @@ namespace UnityEngine
 				pendingLevel = name;
 				return;
 			}
-			foreach (GameObject go in Objects)
-			{
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
-			Objects.Clear();
+			foreach (GameObject go in Objects.ToArray()) Remove(go);
 			routines.Clear();
 			destroyQueue.Clear();
 			Drawn.Clear();

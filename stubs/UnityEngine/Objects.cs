@@ -28,13 +28,12 @@ namespace UnityEngine
 		/// <summary>Copies the object, its children and its components, keeping the original's active state.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
-			GameObject copy = Copy(source, null);
-			copy.name = source.name + "(Clone)";
+			GameObject copy = Copy((GameObject)original, null);
+			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			if (copy.activeInHierarchy) Host.Activated(copy);
-			return original is Component ? (Object)copy.GetComponent(original.GetType()) : copy;
+			return copy;
 		}
 
 		static GameObject Copy(GameObject source, Transform parent)
