@@ -62,7 +62,8 @@ public static class Program
 						if (go.activeInHierarchy && (a.Length < 2 || go.tag == a[1])) Console.WriteLine(go.name + "  " + go.tag + "  " + go.transform.position + (go.renderer != null && !go.renderer.enabled ? "  (hidden)" : string.Empty));
 					break;
 				case "pref":
-					if (a.Length > 2) PlayerPrefs.SetInt(a[1], int.Parse(a[2]));
+					if (a.Length > 2 && a[2].Contains(".")) PlayerPrefs.SetFloat(a[1], F(a[2]));
+					else if (a.Length > 2) PlayerPrefs.SetInt(a[1], int.Parse(a[2]));
 					string text = PlayerPrefs.GetString(a[1]);
 					float number = PlayerPrefs.GetFloat(a[1]);
 					Console.WriteLine(a[1] + " = " + (!PlayerPrefs.HasKey(a[1]) ? "(not set)" : text != string.Empty ? text : number != 0 ? number.ToString() : PlayerPrefs.GetInt(a[1]).ToString()));

@@ -130,12 +130,18 @@ public static class Scenes
 		ShipController controller = ship.AddComponent<ShipController>();
 		GameObject rig = Make("CameraRig");
 		controller.Periscope_Object = Make("Periscope_Object", ship);
-		controller.Cameras = new GameObject[] { CameraObject("OrbitCamera", rig), CameraObject("AirDefense_Camera", ship), CameraObject("StrategyCamera", ship), CameraObject("Periscope_Camera", controller.Periscope_Object) };
+		// The gun's parts hang on its turret: the vertical joint under the horizontal one, the view and muzzle under both.
+		controller.AirDefense_Hr = Make("AirDefense_Hr", ship);
+		controller.AirDefense_Vr = Make("AirDefense_Vr", controller.AirDefense_Hr);
+		controller.AirDefense_bullet_startposL = Make("AirDefense_bullet_startposL", controller.AirDefense_Vr);
+		controller.AirDefense_bullet_shootBack = Make("AirDefense_bullet_shootBack", controller.AirDefense_Vr);
+		controller.Cameras = new GameObject[] { CameraObject("OrbitCamera", rig), CameraObject("AirDefense_Camera", controller.AirDefense_Vr), CameraObject("StrategyCamera", ship), CameraObject("Periscope_Camera", controller.Periscope_Object) };
 		controller.Cameras[0].transform.localPosition = new Vector3(0, 3, -10);
 		controller.Cameras[2].transform.localPosition = new Vector3(0, 300, 0);
 		controller.Cameras[2].transform.localEulerAngles = new Vector3(90, 0, 0);
 		controller.OrbitCamera = controller.MainCamera = controller.Cameras[0];
 		controller.AirDefense_Camera = controller.Cameras[1];
+		controller.AirDefense_Camera.transform.localPosition = new Vector3(0, 2, -5);
 		controller.StrategyCamera = level.StrategyCamera = controller.Cameras[2];
 		controller.Periscope_Camera = controller.Cameras[3];
 		controller.CameraObject = rig;
@@ -157,6 +163,7 @@ public static class Scenes
 		controller.Rocket = Prefab("Rocket");
 		controller.Rocket.AddComponent<TMMissle>();
 		controller.Tomahawk = Prefab("Tomahawk");
+		controller.Tomahawk.AddComponent<TMMissle>();
 		controller.AntiTorpedo = Prefab("AntiTorpedo");
 		controller.AirDefense_bullet = Prefab("AirDefense_bullet");
 		controller.Plasma_Expolsion = Prefab("Plasma_Expolsion");
