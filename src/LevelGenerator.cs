@@ -307,12 +307,7 @@ public class LevelGenerator : MonoBehaviour
 		bool status = true;
 		float EnemyDetectionDistance = 0f;
 		int     EnemyArrayUpdator            = 0;
-		// In low quality the uboat list is refreshed each time, dropping destroyed ones; otherwise
-		// the list from Start is reused.
-		if (NodeSystem.HighGraphicQuality != 1) 
-		{
-			enemy_uboat  = GameObject.FindGameObjectsWithTag("uboat");
-		}
+		// The uboat list from Start is kept at every quality; destroyed ones are skipped below.
 		
 		EnemyArrayUpdator = 0;	
 		

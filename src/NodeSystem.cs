@@ -10,6 +10,9 @@ public class NodeSystem : MonoBehaviour
 {
 	public static int ActualZone;
 	public static int AntiTorpedoAmount;
+	public static int TorpedoRange;
+	public static int TorpedoSpeed;
+	public static int TorpedoDamage;
 	public static int TorpedoMaxAmount;
 	public static int AvaiableUpgradePoint;
 	public static int HealthRegeneration;
@@ -95,6 +98,9 @@ public class NodeSystem : MonoBehaviour
 		Ship_BatteryCapacity = 100 + (Level(3) * 35);
 		Ship_BatteryRechargeEfficiency = 0.35f + (Level(4) * 0.2f);
 		ReloadTimeMultipiler = 0.12f + (Level(5) * 0.09f);
+		TorpedoRange = 1800 + (Level(6) * 400);
+		TorpedoSpeed = (int)(9 + (Level(7) * 0.5f));
+		TorpedoDamage = 700 + (Level(8) * 220);
 		TorpedoMaxAmount = 19 + (Level(9) * 5);
 		Ship_MaxPropulsion = (int)(35 + (Level(10) * 2.5f));
 		Ship_MaxDepht = 35 + (Level(11) * 3);

@@ -382,8 +382,12 @@ public class ShipController : MonoBehaviour
 		ShipController.AntiTorpedoAmount = NodeSystem.AntiTorpedoAmount;
 		ShipController.TorpedoAmount = NodeSystem.TorpedoMaxAmount;
 		this.ViewDistance = PlayerPrefs.GetInt("ViewDistance");
-		// An unset preference reads as 0, which is also used as the sensitivity indicator index.
+		// With nothing saved, FPSMultipiler picks the sensitivity from the frame rate.
 		this.fps_multipler = (float)PlayerPrefs.GetInt("MoveSensivity");
+		if (!PlayerPrefs.HasKey("MoveSensivity"))
+		{
+			this.FPSMultipiler();
+		}
 		this.SetSound();
 		this.QualitySettingsGlobal();
 		this.TechPointCostDefinitionForStart();
@@ -415,10 +419,7 @@ public class ShipController : MonoBehaviour
 
 	public virtual void PeriodicUpdate_D1()
 	{
-		if (this.InventoryGUI)
-		{
-			this.Telemetry();
-		}
+		this.Telemetry();
 	}
 
 	public virtual void PeriodicUpdate_D2()
@@ -1077,7 +1078,8 @@ public class ShipController : MonoBehaviour
 	/// <summary>
 	/// Consumption runs once every 61 calls. Near the surface (above −6) the battery recharges.
 	/// Below −6 the battery drains by 0.4 per tick while moving. At or above −6 diesel drains by
-	/// Diesel_needs (4) times the throttle fraction. Example: at half thrust that is 2 per tick.
+	/// Diesel_needs (4) times the size of the throttle fraction, forward or reverse. Example: at
+	/// half thrust that is 2 per tick.
 	/// </summary>
 	public virtual void Diesel_Needs()
 	{
@@ -1115,7 +1117,7 @@ public class ShipController : MonoBehaviour
 				{
 					if (!(ShipController.DieselStatus <= 0))
 					{
-						ShipController.DieselStatus -= this.Diesel_needs * (this.propulsion_force / NodeSystem.Ship_MaxPropulsion);
+						ShipController.DieselStatus -= this.Diesel_needs * Mathf.Abs(this.propulsion_force / NodeSystem.Ship_MaxPropulsion);
 					}
 					if (!(ShipController.DieselStatus <= 1))
 					{
@@ -1223,10 +1225,11 @@ public class ShipController : MonoBehaviour
 		}
 		else
 		{
-			// After game over this counter advances once per OnGUI call and stops at 1501.
+			// After game over this counter advances once per OnGUI call and stops at 2201, past
+			// the 2200 that returns to the main menu.
 			// Statistics are written only on the call where it equals 15, so they are saved once
 			// per game over.
-			if (this.GameOverTimer < 1501)
+			if (this.GameOverTimer < 2201)
 			{
 				this.GameOverTimer++;
 			}
@@ -1280,8 +1283,9 @@ public class ShipController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Finds the nearest enemy torpedo by squared distance, then stores its true distance. The
-	/// alarm sounds under 30 units unless an anti-torpedo is already in the water.
+	/// Finds the nearest enemy torpedo by squared distance, then stores its true distance and hands
+	/// it to the plasma canon (null when there is none). The alarm sounds under 30 units unless an
+	/// anti-torpedo is already in the water.
 	/// </summary>
 	public virtual void IncomingTorpedoWarning()
 	{
@@ -1308,6 +1312,7 @@ public class ShipController : MonoBehaviour
 		{
 			this.IncomingTorpedo = false;
 		}
+		NodeSystem.TorpedoPlasmaCanonTarget = nearestTorpedo;
 		if (this.IncomingTorpedo && !(this.ClosestTorpedo >= 30) && !NodeSystem.AntiTorpedoIsInWater)
 		{
 			this.audio.PlayOneShot(this.AUDIO_TorpedoWarning, 0.2f);

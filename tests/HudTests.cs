@@ -84,6 +84,7 @@ public class HudTests
 		Assert.Equal("Missle Launched!", NodeSystem.ItemGetString);
 		Assert.Contains(Host.Objects, go => go.name == "Rocket(Clone)" && go.GetComponent<TMMissle>().TargetObject == plane);
 		Use(3);
+		Assert.True(plane == null);
 		Assert.True(NodeSystem.Tech_ShieldActive);
 		Use(4);
 		Assert.True(NodeSystem.Tech_TorpedoHack);
@@ -111,11 +112,14 @@ public class HudTests
 		NodeSystem.TorpedoTarget = Tagged("uboat")[0];
 		Use(9);
 		Assert.Equal("Incorrect depth for launch", NodeSystem.ItemGetString);
-		ship.transform.position = new Vector3(ship.transform.position.x, 0, ship.transform.position.z);
+		ship.transform.position = Vector3.zero;
 		Use(9);
 		Assert.Equal("Tomahawk launched", NodeSystem.ItemGetString);
 		Assert.Equal(2, ShipController.CameraMode);
 		Assert.Equal(8, NodeSystem.TechPoint, 0);
+		Frames(30);
+		Assert.Equal(3, ShipController.CameraMode);
+		Assert.True(NodeSystem.TorpedoTarget == null);
 	}
 
 	[Fact]
@@ -136,7 +140,8 @@ public class HudTests
 		ShipController ship = Submarine();
 		Assert.True(Shows("Wellcome Capitan!"));
 		ShipController.ShipHealth = 400;
-		Scenes.Spawn("enemytorpedo", 0, 0, 20);
+		// A torpedo lying still: it neither runs at the ship nor sinks.
+		Scenes.Spawn("enemytorpedo", 0, 0, 20).GetComponent<EnemyTorpedo>().enabled = false;
 		Frames(150);
 		Assert.True(ship.Warning_health && ship.IncomingTorpedo);
 		Frames(81);
@@ -182,17 +187,20 @@ public class HudTests
 		Assert.Equal("Air resupply cost: 500 $", NodeSystem.InfoBox_Header);
 		Frames(1);
 		Assert.False(Shows("InventoryTrader_ICONS[11]"));
+		Frames(110);
+		Assert.Equal(NodeSystem.Ship_OilTank, ShipController.DieselStatus);
+		Assert.False(ship.AirPlaneResupply.activeSelf || ship.AirPlaneResupply.GetComponent<AirPlaneSupply>().Resupply);
 	}
 
 	[Fact]
 	public void InGameMenuSetsSensitivityViewDistanceSoundAndQualityAndShowsStats()
 	{
-		ShipController ship = Submarine();
+		ShipController ship = Submarine(("MoveSensivity", 1));
 		Click("GUI_ICONS[23]");
 		Frames(100);
 		Assert.True(Shows("Game Time: \n   0:02") && Shows("FPS:50.0"));
-		Click("InGameMainMenu_Indicator[0]");
-		Assert.Equal(1, PlayerPrefs.GetInt("MoveSensivity"));
+		Click("InGameMainMenu_Indicator[1]");
+		Assert.Equal(2, PlayerPrefs.GetInt("MoveSensivity"));
 		Click("InGameMainMenu_Indicator[9]");
 		Assert.Equal(1700, LevelGenerator.CloningDistanceTreshold);
 		Assert.Equal(10, PlayerPrefs.GetInt("ViewDistance"));
@@ -239,6 +247,17 @@ public class HudTests
 	}
 
 	[Fact]
+	public void GameOverScreenReturnsToTheMenuByItself()
+	{
+		Submarine();
+		ShipController.ShipHealth = -1;
+		Frames(2190);
+		Assert.Null(Find<MainMenu>());
+		Frames(20);
+		Assert.NotNull(Find<MainMenu>());
+	}
+
+	[Fact]
 	public void HelpLayerCloseIsCountedUntilItStaysHidden()
 	{
 		Load("Submarine", ("lqs", 6));
@@ -257,11 +276,13 @@ public class HudTests
 	public void CollisionCostsFiveHealthPerUnitOfSpeedAndStopsTheEngine()
 	{
 		ShipController ship = Submarine();
-		ship.ShipSpeed = 12;
+		ship.gameObject.rigidbody.velocity = new Vector3(0, 0, 5);
+		Frames(12);
 		ship.current_propulsion_force = 20;
-		Scenes.Spawn("uboat", 0, 0, 10);
+		Scenes.Spawn("uboat", 0, 0, ship.transform.position.z + 10);
 		Frames(1);
-		Assert.Equal(2500 - 60, ShipController.ShipHealth);
+		Assert.True(ship.ShipSpeed > 10);
+		Assert.Equal((int)(2500 - ship.ShipSpeed * 5), ShipController.ShipHealth);
 		Assert.Equal(0, ship.current_propulsion_force);
 	}
 

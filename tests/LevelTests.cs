@@ -70,16 +70,19 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void RangesEndAt1000ForEnemiesAndAtTheDetectorForCargo()
+	public void RangesEndAt1000ForEnemiesAtEveryQualityAndAtTheDetectorForCargo()
 	{
-		Submarine(("HighGraphicQuality", 2));
-		GameObject near = Scenes.Spawn("uboat", 999, 0, 0), far = Scenes.Spawn("uboat", 0, 0, -1001);
-		GameObject inside = Scenes.Spawn("cargo", 0, 0, -149), outside = Scenes.Spawn("cargo", 0, 0, -151);
+		ShipController ship = Submarine(("HighGraphicQuality", 2));
+		GameObject far = Find<LevelGenerator>().enemy_uboat[1];
+		ship.transform.position = new Vector3(499, 0, 0);
+		Frames(41);
+		Assert.False(far.activeSelf);
+		ship.transform.position = new Vector3(501, 0, 0);
+		GameObject inside = Scenes.Spawn("cargo", 501, 0, -149), outside = Scenes.Spawn("cargo", 501, 0, -151);
 		inside.renderer.enabled = false;
 		outside.renderer.enabled = true;
 		Frames(41);
-		Assert.True(near.activeSelf);
-		Assert.False(far.activeSelf);
+		Assert.True(far.activeSelf);
 		Assert.True(inside.renderer.enabled);
 		Assert.False(outside.renderer.enabled);
 	}

@@ -87,7 +87,9 @@ public class ShipTests
 		Assert.Equal("Left tube launch!", NodeSystem.ItemGetString);
 		Assert.Equal(18, ShipController.TorpedoAmount);
 		Assert.Contains(Host.Objects, go => go.name == "Periscope_Torpedo(Clone)" && go.activeSelf && go.GetComponent<Torpedo>().enabled);
-		Frames(1);
+		Frames(15);
+		Assert.Equal(10000 - 700, NodeSystem.TorpedoTarget.GetComponent<health>().Health);
+		Assert.True(Shows("9300 Sp"));
 		Click(Host.Drawn.First(d => d.text.EndsWith("%")).text);
 		Assert.Equal("Torpedo Reloading", NodeSystem.ItemGetString);
 		Click("0X");
@@ -96,6 +98,82 @@ public class ShipTests
 		Click("GUI_ICONS[14]");
 		Assert.Equal("Periscope up!", NodeSystem.ItemGetString);
 		Assert.True(ship.Periscope_Up);
+	}
+
+	[Fact]
+	public void TorpedoDamageDoublesWithTheBoostAndAMissedTorpedoSinksPastItsRange()
+	{
+		ShipController ship = Submarine(("6", 1), ("8", 1));
+		health enemy = Tagged("uboat")[0].GetComponent<health>();
+		NodeSystem.TorpedoTarget = enemy.gameObject;
+		NodeSystem.Tech_TorpedoDamageBoost = true;
+		ship.LaunchTorpedo();
+		Frames(20);
+		Assert.Equal(10000 - 2 * 920, enemy.Health);
+		NodeSystem.TorpedoTarget = null;
+		ship.LaunchTorpedo();
+		GameObject torpedo = Host.Objects.Last(go => go.name == "Periscope_Torpedo(Clone)");
+		Frames(2200 / 9);
+		Assert.True(torpedo != null);
+		Frames(1);
+		Assert.True(torpedo == null);
+		Assert.Equal(10000 - 2 * 920, enemy.Health);
+	}
+
+	[Fact]
+	public void EnemyTorpedoHitsTheShipUnlessShieldedAndSinksWhenHackedOrPastItsTime()
+	{
+		Submarine();
+		Scenes.Spawn("enemytorpedo", 0, 0, 10);
+		Frames(12);
+		Assert.Equal(2500 - 300, ShipController.ShipHealth);
+		NodeSystem.Tech_ShieldActive = true;
+		GameObject shielded = Scenes.Spawn("enemytorpedo", 0, 0, 10);
+		Frames(12);
+		Assert.True(shielded == null);
+		Assert.Equal(2200, ShipController.ShipHealth);
+		NodeSystem.Tech_TorpedoHack = true;
+		GameObject hacked = Scenes.Spawn("enemytorpedo", 0, 0, 100);
+		Frames(1);
+		Assert.True(hacked == null);
+		NodeSystem.Tech_TorpedoHack = false;
+		GameObject old = Scenes.Spawn("enemytorpedo", 0, 0, 100);
+		old.GetComponent<EnemyTorpedo>().torpedo_timer = 999;
+		Frames(1);
+		Assert.True(old != null);
+		Frames(1);
+		Assert.True(old == null);
+	}
+
+	[Fact]
+	public void AKillIsCountedOnceAndAMissileWhoseTargetIsGoneEndsWithoutOne()
+	{
+		ShipController ship = Submarine();
+		GameObject enemy = Tagged("uboat")[0];
+		enemy.GetComponent<health>().Health = -5;
+		Frames(3);
+		Assert.True(enemy == null);
+		Assert.Equal(1, NodeSystem.TotalEnemyKill);
+		ship.ChangeCameraMode(0);
+		ship.RocketTarget = Scenes.Spawn("airobj", 0, 50, 300);
+		ship.FireRocket();
+		UnityEngine.Object.Destroy(ship.RocketTarget);
+		Frames(2);
+		Assert.DoesNotContain(Host.Objects, go => go.name == "Rocket(Clone)");
+		Assert.Equal(1, NodeSystem.TotalEnemyKill);
+		Assert.Equal(0, ShipController.CameraMode);
+	}
+
+	[Fact]
+	public void FirstStartTakesTheSensitivityFromTheFrameRateSoADragTurnsThePeriscope()
+	{
+		ShipController ship = Submarine();
+		Assert.Contains(ship.fps_multipler, new[] { 1.2f, 3f });
+		float yaw = ship.Periscope_Object.transform.localEulerAngles.y;
+		Touch(500, 300, TouchPhase.Moved, 20);
+		Frames(10);
+		Input.touches = new Touch[0];
+		Assert.NotEqual(yaw, ship.Periscope_Object.transform.localEulerAngles.y);
 	}
 
 	[Fact]
@@ -122,11 +200,12 @@ public class ShipTests
 		Assert.Equal("Repeat fire!", NodeSystem.ItemGetString);
 		Frames(52);
 		Assert.Equal(148, NodeSystem.AirDefense_ammo);
-		float yaw = ship.AirDefense_Hr.transform.localEulerAngles.y;
+		float yaw = ship.AirDefense_Hr.transform.localEulerAngles.y, view = ship.AirDefense_Camera.transform.eulerAngles.y;
 		Touch(500, 300, TouchPhase.Moved, 20);
 		Frames(10);
 		Input.touches = new Touch[0];
 		Assert.NotEqual(yaw, ship.AirDefense_Hr.transform.localEulerAngles.y);
+		Assert.NotEqual(view, ship.AirDefense_Camera.transform.eulerAngles.y);
 		Click("GUI_ICONS[13]");
 		Frames(100);
 		Assert.InRange(ship.AirDefense_Camera.camera.fieldOfView, 41, 44);
@@ -146,11 +225,10 @@ public class ShipTests
 		Assert.True(ShipController.BatteryStatus < 80);
 		Frames(100);
 		Assert.True(Shows("GUI_ICONS[42]") && Shows("16%"));
-		GameObject torpedo = Scenes.Spawn("enemytorpedo", 20, 0, 20);
-		NodeSystem.TorpedoPlasmaCanonTarget = torpedo;
-		Frames(60);
-		Assert.True(torpedo.GetComponent<EnemyTorpedo>().torpedo_timer >= 800);
-		Assert.True(ship.PlasmaCanon_VisualPlasma.activeSelf);
+		GameObject torpedo = Scenes.Spawn("enemytorpedo", 200, 0, 200);
+		Frames(160);
+		Assert.True(torpedo == null);
+		Assert.Equal(2500, ShipController.ShipHealth);
 	}
 
 	[Fact]
@@ -181,6 +259,9 @@ public class ShipTests
 		for (int i = 0; i < 61; i++) ship.Diesel_Needs();
 		Assert.Equal(NodeSystem.Ship_OilTank - 2, ShipController.DieselStatus, 3);
 		Assert.True(ship.IsAbleToMove);
+		ship.propulsion_force = -NodeSystem.Ship_MaxPropulsion / 2;
+		for (int i = 0; i < 61; i++) ship.Diesel_Needs();
+		Assert.Equal(NodeSystem.Ship_OilTank - 4, ShipController.DieselStatus, 3);
 		ship.transform.position = new Vector3(0, -10, 0);
 		ShipController.BatteryStatus = 1.3f;
 		for (int i = 0; i < 61; i++) ship.Diesel_Needs();
