@@ -130,7 +130,8 @@ public static class Scenes
 		ShipController controller = ship.AddComponent<ShipController>();
 		GameObject rig = Make("CameraRig");
 		controller.Periscope_Object = Make("Periscope_Object", ship);
-		// The gun's parts hang on its turret: the vertical joint under the horizontal one, the view and muzzle under both.
+		// The gun's parts hang on its turret: the vertical joint under the horizontal one, the view
+		// (behind and above the gun) and the muzzle under both.
 		controller.AirDefense_Hr = Make("AirDefense_Hr", ship);
 		controller.AirDefense_Vr = Make("AirDefense_Vr", controller.AirDefense_Hr);
 		controller.AirDefense_bullet_startposL = Make("AirDefense_bullet_startposL", controller.AirDefense_Vr);
