@@ -97,12 +97,12 @@ public class HowToPlay : MonoBehaviour
 				MainMenu.MAinMenuGUIState = 0;
 			}
 			
-			// Page count shown is ICONS.Length/6 with a fixed 6, not SiteStep; with 13 icons it
-			// reads 0..2, and Site wraps to 0 after exceeding that count.
-			if (GUI.Button( new Rect(NextPageButtonRect), "Next Page [" + Site + "/" + ICONS.Length/6 +"]"))
+			// The last page is (ICONS.Length-1)/SiteStep; with 13 icons and SiteStep 6 pages read
+			// 0..2, and Site wraps to 0 after the last page.
+			if (GUI.Button( new Rect(NextPageButtonRect), "Next Page [" + Site + "/" + (ICONS.Length-1)/SiteStep +"]"))
 			{
 				Site++;
-				if(Site>ICONS.Length/6)
+				if(Site>(ICONS.Length-1)/SiteStep)
 					Site = 0;
 			}
 		}

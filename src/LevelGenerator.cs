@@ -133,10 +133,9 @@ public class LevelGenerator : MonoBehaviour
 			// The Z coordinate is taken from center.y, and Random.Range takes the bounds in either
 			// order.
 			Vector3 newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), (float)Object_TargetDepht_Y, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
-			// Rerolls until the point is at least 180 units from the origin; rerolled points use Y
-			// 0 instead of the target depth.
+			// Rerolls until the point is at least 180 units from the origin.
 			while(Mathf.Abs(Vector3.Distance(newvec, new Vector3(0, 0, 0))) < 180)
-				newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), 0, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
+				newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), (float)Object_TargetDepht_Y, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
 			
 			float TMP_Scale;
 			// A non-positive max scale disables random scaling and keeps prefabs at size 1.
@@ -159,11 +158,11 @@ public class LevelGenerator : MonoBehaviour
 		for(int i2=0; i2<StructureAmount-1; i2++)
 		{
 			int ObjectID = UnityEngine.Random.Range(0, StructureSet01.Length);
-			// Structures are first placed within 3000 units at height 3.39, but rerolls fall back
-			// to Object_GenerateRange and height 0.
+			// Structures are placed within 3000 units at height 3.39, rerolled until at least 180
+			// units from the origin.
 			Vector3 newvec = new Vector3(UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance), 3.39f, UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance));
 			while(Mathf.Abs(Vector3.Distance(newvec, new Vector3(0, 0, 0))) < 180)
-				newvec = new Vector3(UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), 0, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
+				newvec = new Vector3(UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance), 3.39f, UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance));
 			Structure_ID[i2]           = ObjectID;
 			Structure_Positions[i2]    = newvec;
 			Structure_RotationY[i2]    = UnityEngine.Random.Range(0, 360);
@@ -180,13 +179,13 @@ public class LevelGenerator : MonoBehaviour
 			if(!StrategyModeActivated)
 			{
 				StrategyModeActivated = true;
-				IslandMaterial.SetColor("Main Color", Color.black);
+				IslandMaterial.SetColor("_Color", Color.black);
 			}
 		}
 		else
 		{
 			StrategyModeActivated = false;
-			IslandMaterial.SetColor("Main Color", Color.white);
+			IslandMaterial.SetColor("_Color", Color.white);
 		}
 	}
 	

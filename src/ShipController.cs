@@ -734,12 +734,12 @@ public class ShipController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Speed is the displacement since the last call divided by a single frame time. Readings below
-	/// 0.3 keep the last value, so the display does not drop to zero between samples.
+	/// Speed is the displacement since the last call divided by the 11 fixed steps between calls.
+	/// Readings below 0.3 keep the last value, so the display does not drop to zero between samples.
 	/// </summary>
 	public virtual void Telemetry()
 	{
-		this.ShipSpeed = (this.transform.position - this.lastPosition).magnitude / Time.deltaTime;
+		this.ShipSpeed = (this.transform.position - this.lastPosition).magnitude / (Time.deltaTime * 11);
 		this.lastPosition = this.transform.position;
 		if (!(this.ShipSpeed >= 0.3f))
 		{
@@ -882,12 +882,12 @@ public class ShipController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Mouse input stands in for touch: a held left button counts as one touch, and velocity is 5×
-	/// the movement since the last baseline.
+	/// Mouse input stands in for touch: a held left button counts as one touch, left and right
+	/// together as two, and velocity is 5× the movement since the last baseline.
 	/// </summary>
 	public virtual void MouseTouchAndVelocityEmulation()
 	{
-		if (Input.GetMouseButton(0))
+		if (Input.GetMouseButton(0) && !Input.GetMouseButton(1))
 		{
 			this.InputtouchCount = 1;
 		}
@@ -1051,7 +1051,8 @@ public class ShipController : MonoBehaviour
 			this.propulsion_force = NodeSystem.Ship_MaxPropulsion * 0.7f;
 		}
 		// Forces within ±move_sensivity (0.4 by default) count as stopped. Otherwise the sign of
-		// the requested force, not the actual one, decides whether the state is 1 or −1.
+		// the requested force, not the actual one, decides whether the state is 1 or −1; a
+		// request within ±move_sensivity keeps the last state.
 		if (!(this.propulsion_force <= -this.move_sensivity) && !(this.propulsion_force >= this.move_sensivity))
 		{
 			this.propulsion = 0;
@@ -1060,7 +1061,7 @@ public class ShipController : MonoBehaviour
 		{
 			this.propulsion = 1;
 		}
-		else if (!(this.propulsion_force_to_achive >= this.move_sensivity))
+		else if (!(this.propulsion_force_to_achive >= -this.move_sensivity))
 		{
 			this.propulsion = -1;
 		}
@@ -3195,7 +3196,7 @@ public class ShipController : MonoBehaviour
 			{
 				if (!(this.TorpedoTarget_Angle >= 75))
 				{
-					if (GUI.Button(new Rect(this._screen.x / 2 - s * 1.5f, this._screen.y - s * 1.5f, s, s), this.GUI_ICONS[1]))
+					if (GUI.Button(new Rect(this._screen.x / 2 - s * 1.5f, this._screen.y - s * 1.5f, s, s), this.GUI_ICONS[1]) && ShipController.TorpedoAmount > 0)
 					{
 						this.torpedoSide = 0;
 						this.LaunchTorpedo();
@@ -3223,7 +3224,7 @@ public class ShipController : MonoBehaviour
 			{
 				if (!(this.TorpedoTarget_Angle >= 75))
 				{
-					if (GUI.Button(new Rect(this._screen.x / 2 + s * 0.5f, this._screen.y - s * 1.5f, s, s), this.GUI_ICONS[1]))
+					if (GUI.Button(new Rect(this._screen.x / 2 + s * 0.5f, this._screen.y - s * 1.5f, s, s), this.GUI_ICONS[1]) && ShipController.TorpedoAmount > 0)
 					{
 						this.torpedoSide = 1;
 						this.LaunchTorpedo();

@@ -118,7 +118,7 @@ public class Upgrade : MonoBehaviour
             }
             else
             {
-                PlayerPrefs.SetInt(i.ToString(), UnityEngine.Random.Range(0, 10));
+                PlayerPrefs.SetInt(i.ToString(), 0);
             }
         }
     }
@@ -141,7 +141,7 @@ public class Upgrade : MonoBehaviour
             }
             else
             {
-                PlayerPrefs.SetInt(i.ToString(), UnityEngine.Random.Range(0, 10));
+                PlayerPrefs.SetInt(i.ToString(), 0);
             }
         }
         print("Total current point:" + totalPoint);

@@ -281,7 +281,7 @@ public class HudTests
 		ship.current_propulsion_force = 20;
 		Scenes.Spawn("uboat", 0, 0, ship.transform.position.z + 10);
 		Frames(1);
-		Assert.True(ship.ShipSpeed > 10);
+		Assert.InRange(ship.ShipSpeed, 4, 6);
 		Assert.Equal((int)(2500 - ship.ShipSpeed * 5), ShipController.ShipHealth);
 		Assert.Equal(0, ship.current_propulsion_force);
 	}

@@ -41,12 +41,12 @@ public class LevelTests
 		}
 		ship.ChangeCameraMode(2);
 		Frames(1);
-		Assert.Equal(Color.black, level.IslandMaterial.colors["Main Color"]);
+		Assert.Equal(Color.black, level.IslandMaterial.colors["_Color"]);
 		level.CullingModule();
 		Assert.True(RadarSystem.RadarEnabled);
 		ship.ChangeCameraMode(3);
 		Frames(1);
-		Assert.Equal(Color.white, level.IslandMaterial.colors["Main Color"]);
+		Assert.Equal(Color.white, level.IslandMaterial.colors["_Color"]);
 
 		ship.transform.position = new Vector3(20000, 0, 0);
 		Frames(41);

@@ -18,6 +18,7 @@ public class UpgradeTests
 	public void PlusBuysALevelAndNextPageWrapsWithItsModelAndCamera()
 	{
 		Upgrade upgrade = Open(("upgradepoint", 2));
+		Assert.Equal(0, Enumerable.Range(0, 50).Sum(i => PlayerPrefs.GetInt(i.ToString())));
 		Click("+");
 		Assert.Equal(1, upgrade.UpgradePoint[1]);
 		Assert.Equal(1, upgrade.AvaiableUpgradePoint);
