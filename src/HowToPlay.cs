@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class HowToPlay : MonoBehaviour
@@ -9,7 +8,7 @@ public class HowToPlay : MonoBehaviour
 	public  GUISkin    GUIcustomSkin   ;
     public  Vector2    screen          = new Vector2(0,0);		
 	public  int        MAinMenuGUIState                   ;
-	public  new float  xb              = 0               ;
+	public  float      xb              = 0               ;
 	public  Texture    BalckBackgropund                   ;
 	public  Texture    ButtonBackgropund                  ;
 	public  Texture[]  ICONS                              ;
@@ -20,7 +19,7 @@ public class HowToPlay : MonoBehaviour
 	public  float      YStep                        = .13f;
 	public  float      IconSize                     = .11f;	
 
-	public new void Start()
+	public void Start()
 	{
 		EnabledHelp   = false;	
 		// Font size scales with screen width: at 1100 pixels wide labels and buttons use size 20.
@@ -28,7 +27,7 @@ public class HowToPlay : MonoBehaviour
 		GUIcustomSkin . button . fontSize = Screen.width/55;
 	}	
 	
-	public new void Update()
+	public void Update()
 	{
 		// Help is visible only while the main menu state is 3; the Back button sets it to 0, which
 		// hides it on the next Update.
@@ -38,7 +37,7 @@ public class HowToPlay : MonoBehaviour
 			EnabledHelp = false;
 	}	
 	
-	public new void OnGUI()
+	public void OnGUI()
 	{
 		GUI.skin = GUIcustomSkin;
 		if(EnabledHelp)
@@ -59,7 +58,7 @@ public class HowToPlay : MonoBehaviour
 					// Draw icon
 					GUI.DrawTexture(new Rect(Screen.width * .05f, Screen.height * .2f + (iterator * (Screen.height * YStep)), Screen.height*YStep, Screen.height*YStep), ICONS[realValue]);
 					// Draw the help.
-					GUI.Label(new Rect(Screen.width * .15f, Screen.height * .2f + (iterator * (Screen.height * YStep)) + Screen.height * YStep *.15f, Screen.width * .44f, Screen.height * YStep), (String.Empty + ICONDescription[realValue]));
+					GUI.Label(new Rect(Screen.width * .15f, Screen.height * .2f + (iterator * (Screen.height * YStep)) + Screen.height * YStep *.15f, Screen.width * .44f, Screen.height * YStep), ICONDescription[realValue]);
 				}
 				
 			}
@@ -80,26 +79,26 @@ public class HowToPlay : MonoBehaviour
 			GUI.DrawTexture( URLButtonRect, ButtonBackgropund);
 			GUI.DrawTexture( OfficialWebsiteButtonRect, ButtonBackgropund);
 			
-			if (GUI.Button(new Rect(OfficialWebsiteButtonRect), "Official Website"))
+			if (GUI.Button(OfficialWebsiteButtonRect, "Official Website"))
 			{
 				Application.OpenURL("http://www.game-studio.example/wordpress/?page_id=172");
 			}
 			
 			
 			
-			if (GUI.Button( new Rect(URLButtonRect), "How to Play (Video)"))
+			if (GUI.Button( URLButtonRect, "How to Play (Video)"))
 			{
 				Application.OpenURL("https://www.youtube.com/watch?v=QvMS8h5hOD4");
 			}
 			
-			if (GUI.Button(new Rect(BackButtonRect), "Back"))
+			if (GUI.Button(BackButtonRect, "Back"))
 			{
 				MainMenu.MAinMenuGUIState = 0;
 			}
 			
 			// The last page is (ICONS.Length-1)/SiteStep; with 13 icons and SiteStep 6 pages read
 			// 0..2, and Site wraps to 0 after the last page.
-			if (GUI.Button( new Rect(NextPageButtonRect), "Next Page [" + Site + "/" + (ICONS.Length-1)/SiteStep +"]"))
+			if (GUI.Button( NextPageButtonRect, "Next Page [" + Site + "/" + (ICONS.Length-1)/SiteStep +"]"))
 			{
 				Site++;
 				if(Site>(ICONS.Length-1)/SiteStep)
