@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class LevelGenerator : MonoBehaviour
@@ -53,13 +52,13 @@ public class LevelGenerator : MonoBehaviour
 	private  int TotalDrawCalls = 0;
 	
 	
-	public new void Awake()
+	public void Awake()
 	{
 		level_density = PlayerPrefs.GetInt("level_density");
 		// Component count grows with the saved density: density 2 gives 300 + 70 = 370 slots.
 		LevelComponentAmount = 300 + (level_density*35);	
 		PrefabSuborder = GameObject.Find("_PrefabsToInstance");
-		center = new Vector3(0, 0, 0);
+		center = Vector3.zero;
 		
 		Object_ID                  = new int      [LevelComponentAmount];
 		Object_Positions           = new Vector3  [LevelComponentAmount];
@@ -84,7 +83,7 @@ public class LevelGenerator : MonoBehaviour
 		LevelInitializing_StructureGenerator();
 	}
 	
-	public new void Start()
+	public void Start()
 	{
 		enemy_uboat  = GameObject.FindGameObjectsWithTag("uboat");
 		enemy_apache = GameObject.FindGameObjectsWithTag("airobj");
@@ -92,8 +91,7 @@ public class LevelGenerator : MonoBehaviour
 	
 	public virtual bool CheckLevelComponentDistance(int distance, Vector3 newpos)
 	{	
-		bool   status = false;
-		status = true;
+		bool   status = true;
 		
 		for(int i=0; i<Object_Positions.Length-1; i++)
 		{	
@@ -108,8 +106,7 @@ public class LevelGenerator : MonoBehaviour
 
 	public virtual bool CheckLevelComponentDistanceResupply(int distance, Vector3 newpos)
 	{	
-		bool   status = false;
-		status = true;
+		bool   status = true;
 		
 		for(int i=0; i<Object_Positions.Length-1; i++)
 		{	
@@ -127,46 +124,46 @@ public class LevelGenerator : MonoBehaviour
 	{	
 		// The loop stops one short, so the last slot keeps a zero position, ID 0 and scale 0, and
 		// is never cloned because Cloner uses the same bound.
-		for(int i2=0; i2<LevelComponentAmount-1; i2++)
+		for(int i=0; i<LevelComponentAmount-1; i++)
 		{
 			int ObjectID = UnityEngine.Random.Range(0, LevelSet01.Length);
 			// The Z coordinate is taken from center.y, and Random.Range takes the bounds in either
 			// order.
-			Vector3 newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), (float)Object_TargetDepht_Y, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
+			Vector3 newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), Object_TargetDepht_Y, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
 			// Rerolls until the point is at least 180 units from the origin.
-			while(Mathf.Abs(Vector3.Distance(newvec, new Vector3(0, 0, 0))) < 180)
-				newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), (float)Object_TargetDepht_Y, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
+			while(Mathf.Abs(Vector3.Distance(newvec, Vector3.zero)) < 180)
+				newvec = new Vector3(center.x + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange), Object_TargetDepht_Y, center.y + UnityEngine.Random.Range(Object_GenerateRange, -Object_GenerateRange));
 			
-			float TMP_Scale;
+			float scale;
 			// A non-positive max scale disables random scaling and keeps prefabs at size 1.
 			if(Object_MaxScale>0)
-				TMP_Scale = UnityEngine.Random.Range(.3f, Object_MaxScale);
+				scale = UnityEngine.Random.Range(.3f, Object_MaxScale);
 			else
-				TMP_Scale = 1f;
+				scale = 1f;
 			
-			Object_ID[i2]           = ObjectID;
-			Object_Positions[i2]    = newvec;
-			Object_RotationY[i2]    = UnityEngine.Random.Range(0, 360);
-			Object_Scale[i2]        = TMP_Scale;
-			Object_Clones[i2]       = null;
+			Object_ID[i]           = ObjectID;
+			Object_Positions[i]    = newvec;
+			Object_RotationY[i]    = UnityEngine.Random.Range(0, 360);
+			Object_Scale[i]        = scale;
+			Object_Clones[i]       = null;
 		}
 	}	
 	
 	public virtual void LevelInitializing_StructureGenerator()
 	{
 		int auto_scaledistance = 3000;		
-		for(int i2=0; i2<StructureAmount-1; i2++)
+		for(int i=0; i<StructureAmount-1; i++)
 		{
 			int ObjectID = UnityEngine.Random.Range(0, StructureSet01.Length);
 			// Structures are placed within 3000 units at height 3.39, rerolled until at least 180
 			// units from the origin.
 			Vector3 newvec = new Vector3(UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance), 3.39f, UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance));
-			while(Mathf.Abs(Vector3.Distance(newvec, new Vector3(0, 0, 0))) < 180)
+			while(Mathf.Abs(Vector3.Distance(newvec, Vector3.zero)) < 180)
 				newvec = new Vector3(UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance), 3.39f, UnityEngine.Random.Range(auto_scaledistance, -auto_scaledistance));
-			Structure_ID[i2]           = ObjectID;
-			Structure_Positions[i2]    = newvec;
-			Structure_RotationY[i2]    = UnityEngine.Random.Range(0, 360);
-			Structure_Clones[i2]       = null;
+			Structure_ID[i]           = ObjectID;
+			Structure_Positions[i]    = newvec;
+			Structure_RotationY[i]    = UnityEngine.Random.Range(0, 360);
+			Structure_Clones[i]       = null;
 		}		
 	}
 		
@@ -205,10 +202,8 @@ public class LevelGenerator : MonoBehaviour
 					
 					Object_Clones[ID] = (GameObject)Instantiate(LevelSet01[Object_ID[ID]], Object_Positions[ID], Quaternion.identity);	
 					
-					int RotationY = Object_RotationY[ID];
-					
 					Vector3 thiseuler = Object_Clones[ID].transform.eulerAngles;
-					thiseuler.y = RotationY;
+					thiseuler.y = Object_RotationY[ID];
 					Object_Clones[ID].transform.eulerAngles =  thiseuler;
 					
 					// Uniform scale from the stored value keeps each island's size stable across
@@ -217,8 +212,8 @@ public class LevelGenerator : MonoBehaviour
 	
 					Object_Clones[ID].renderer.enabled = true;
 					// The "combine" tag is what GetCurrentDrawCalls counts.
-					Object_Clones[ID].gameObject.tag = "combine";
-					Object_Clones[ID].gameObject.SetActive(true);
+					Object_Clones[ID].tag = "combine";
+					Object_Clones[ID].SetActive(true);
 					// add event
 					Object_Clones[ID].AddComponent<OnBecameVisible_Swicher>();
 				}
@@ -227,7 +222,7 @@ public class LevelGenerator : MonoBehaviour
 			{
 				if(Object_Clones[ID]!=null)
 				{
-					Object_Clones[ID].gameObject.SetActive(false);
+					Object_Clones[ID].SetActive(false);
 					UnityEngine.Object.Destroy(Object_Clones[ID]);
 					Object_Clones[ID] = null;
 				}
@@ -248,20 +243,18 @@ public class LevelGenerator : MonoBehaviour
 					
 					Structure_Clones[ID] = (GameObject)Instantiate(StructureSet01[Structure_ID[ID]], Structure_Positions[ID], Quaternion.identity);	
 					
-					int RotationY = Structure_RotationY[ID];
-					
 					Vector3 thiseuler = Structure_Clones[ID].transform.eulerAngles;
-					thiseuler.y = RotationY;
+					thiseuler.y = Structure_RotationY[ID];
 					Structure_Clones[ID].transform.eulerAngles =  thiseuler;
 
-					Structure_Clones[ID].gameObject.SetActive(true);
+					Structure_Clones[ID].SetActive(true);
 				}
 			}
 			else
 			{
 				if(Structure_Clones[ID]!=null)
 				{
-					Structure_Clones[ID].gameObject.SetActive(false);
+					Structure_Clones[ID].SetActive(false);
 					UnityEngine.Object.Destroy(Structure_Clones[ID]);
 					Structure_Clones[ID] = null;
 				}
@@ -271,8 +264,7 @@ public class LevelGenerator : MonoBehaviour
 	
 	public virtual void CargoSwicher()
 	{	
-		GameObject[] cargos = null;
-			     cargos = GameObject.FindGameObjectsWithTag("cargo");
+		GameObject[] cargos = GameObject.FindGameObjectsWithTag("cargo");
 		bool cargoInRange = false;
 		float cargodist   = 0f;
 		// Reset first so the flag is false when no cargo is found.
@@ -303,12 +295,10 @@ public class LevelGenerator : MonoBehaviour
 		
 	public virtual void EnemyActivator()
 	{
-		bool status = true;
 		float EnemyDetectionDistance = 0f;
 		int     EnemyArrayUpdator            = 0;
 		// The uboat list from Start is kept at every quality; destroyed ones are skipped below.
 		
-		EnemyArrayUpdator = 0;	
 		
 		
 		for(EnemyArrayUpdator=0; EnemyArrayUpdator < enemy_uboat.Length; EnemyArrayUpdator++)
@@ -325,7 +315,7 @@ public class LevelGenerator : MonoBehaviour
 				}
 				else
 				{
-					if(enemy_uboat[EnemyArrayUpdator].active==status)
+					if(enemy_uboat[EnemyArrayUpdator].active)
 					   enemy_uboat[EnemyArrayUpdator].SetActive(false);
 				}
 			}
@@ -333,7 +323,6 @@ public class LevelGenerator : MonoBehaviour
 				enemy_uboat[EnemyArrayUpdator] = null;
 		}
 
-		EnemyArrayUpdator = 0;	
 
 		
 		for(EnemyArrayUpdator=0; EnemyArrayUpdator < enemy_apache.Length; EnemyArrayUpdator++)
@@ -348,7 +337,7 @@ public class LevelGenerator : MonoBehaviour
 				}
 				else
 				{
-					if(enemy_apache[EnemyArrayUpdator].active==status)
+					if(enemy_apache[EnemyArrayUpdator].active)
 					   enemy_apache[EnemyArrayUpdator].SetActive(false);
 				}
 			}
@@ -399,7 +388,7 @@ public class LevelGenerator : MonoBehaviour
 	}
 		
 	
-	public new void Update()
+	public void Update()
 	{
 		// Work is spread over frames: each task runs once every 41 frames at a different offset,
 		// so no single frame does all of them.
@@ -429,11 +418,11 @@ public class LevelGenerator : MonoBehaviour
 	public virtual void GetCurrentDrawCalls()
 	{
 		TotalDrawCalls = 0;
-		GameObject[] t01 = GameObject.FindGameObjectsWithTag("combine");
+		GameObject[] combined = GameObject.FindGameObjectsWithTag("combine");
 		
-		foreach(GameObject ua in t01)
+		foreach(GameObject clone in combined)
 		{
-			if(ua.gameObject.active && ua.gameObject.GetComponent(typeof(Renderer)) != null)
+			if(clone.active && clone.GetComponent(typeof(Renderer)) != null)
 				TotalDrawCalls += 1;
 		}
 		
