@@ -1692,7 +1692,7 @@ public class ShipController : MonoBehaviour
 	{
 		// Tech costs are indexed by button position 0–9. TECHGUI and TECHOFFGUI must not have more
 		// entries than this array.
-		this.PointCostArray = (int[])(new UnityScript.Lang.Array(new object[] { 1, 1, 2, 3, 3, 10, 2, 4, 3, 3 }).ToBuiltin(typeof(int)));
+		this.PointCostArray = new int[] { 1, 1, 2, 3, 3, 10, 2, 4, 3, 3 };
 	}
 
 	public virtual void TechMenu()

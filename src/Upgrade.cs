@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class Upgrade : MonoBehaviour
@@ -110,9 +108,9 @@ public class Upgrade : MonoBehaviour
     public void LoadSettings()
     {
         // Keys are the slot numbers as strings, so slot 3 is saved under "3".
-        for (int i = 0; i < 50; i++)
+        for (int i = 0; i < UpgradePoint.Length; i++)
         {
-            if (PlayerPrefs.HasKey(i.ToString()) == true)
+            if (PlayerPrefs.HasKey(i.ToString()))
             {
                 UpgradePoint[i] = PlayerPrefs.GetInt(i.ToString());
             }
@@ -134,7 +132,7 @@ public class Upgrade : MonoBehaviour
         // total.
         for (int i = 0; i < 27; i++)
         {
-            if (PlayerPrefs.HasKey(i.ToString()) == true)
+            if (PlayerPrefs.HasKey(i.ToString()))
             {
                 UpgradePoint[i] = PlayerPrefs.GetInt(i.ToString());
                 totalPoint = (totalPoint + UpgradePoint[i]);
@@ -152,7 +150,7 @@ public class Upgrade : MonoBehaviour
     /// </summary>
     public void SaveSettings() //save upgrades
     {
-        for (int i = 0; i < 50; i++)
+        for (int i = 0; i < UpgradePoint.Length; i++)
         {
             PlayerPrefs.SetInt(i.ToString(), UpgradePoint[i]);
         }
@@ -164,7 +162,7 @@ public class Upgrade : MonoBehaviour
     /// </summary>
     public void ResetSettings() //revert function
     {
-        for (int i = 0; i < 50; i++)
+        for (int i = 0; i < UpgradePoint.Length; i++)
         {
             PlayerPrefs.SetInt(i.ToString(), 0);
             UpgradePoint[i] = 0;
@@ -318,29 +316,27 @@ public class Upgrade : MonoBehaviour
         InfoLine3 = "Sp" + "\nl" + "\nkA" + "\n" + "A/s" + "\n" + "Sp";
 
         GUI.Label(new Rect(_screen.x * xpos2, 0, _screen.x * 0.3f, _screen.y * 0.1f), "Ship Upgrades");
-        var UpgradeTitle = new Array(new System.Object[] { "Health", "Fuel Capacity", "Battery Capacity", "Battery Recharge Efficiency","Health Regenerate" });
-        // Boo Array holds boxed objects, so each ID is unboxed before it is used as an index into
-        // UpgradePoint.
-        var UpgradePointID = new Array(new System.Object[] { 1, 2, 3, 4, 26 });
-        for (int i = 0; i < UpgradeTitle.length; i++)
+        string[] UpgradeTitle = { "Health", "Fuel Capacity", "Battery Capacity", "Battery Recharge Efficiency","Health Regenerate" };
+        int[] UpgradePointID = { 1, 2, 3, 4, 26 };
+        for (int i = 0; i < UpgradeTitle.Length; i++)
         {
-            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), string.Empty + UpgradeTitle[i]);
+            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), UpgradeTitle[i]);
             Rect buttonRect = new Rect(_screen.x * xpos, (_screen.y * 0.08f) + (step * i) + (_screen.y * 0.05f), _screen.x * 0.2f, _screen.y * 0.07f);
             // The icon is indexed by the current level, which can reach 10. UPGRADE_ICONS
             // therefore needs at least 11 entries.
-            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])]]);
-            if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10)
+            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[UpgradePointID[i]]]);
+            if (UpgradePoint[UpgradePointID[i]] < 10)
             {
                 if (GUI.Button(buttonRect, "+"))
                 {
                     if (ClickSound != null && soundOn == 1) audio.PlayOneShot(ClickSound);
                     // The level and the pool are checked again here, so a click never pushes a
                     // slot past 10 or the pool below 0.
-                    if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10 && AvaiableUpgradePoint > 0)
+                    if (UpgradePoint[UpgradePointID[i]] < 10 && AvaiableUpgradePoint > 0)
                     {
                         AvaiableUpgradePoint--;
                         notApplied = true;
-                        UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] = UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] + 1;
+                        UpgradePoint[UpgradePointID[i]] = UpgradePoint[UpgradePointID[i]] + 1;
                     }
                 }
             }
@@ -348,30 +344,30 @@ public class Upgrade : MonoBehaviour
     }
     public void Torpedo_General()
     {
-        InfoLine1 = string.Empty + "Torpedo Range:" + "\nTorpedo Damage:" + "\nTorpedo Amount:" + "\nTorpedo Speed:";
+        InfoLine1 = "Torpedo Range:" + "\nTorpedo Damage:" + "\nTorpedo Amount:" + "\nTorpedo Speed:";
         // Range is shown at one tenth of the stored value. 1800 is displayed as 180.
         InfoLine2 = ((TorpedoRange * 0.1f).ToString("F0") + "\n" + TorpedoDamage + "\n" + TorpedoMaxAmount + "\n" + TorpedoSpeed);
         InfoLine3 = "m" + "\nSp" + "\n" + "\nm/s";
         GUI.Label(new Rect(_screen.x * xpos2, 0, _screen.x * 0.3f, _screen.y * 0.1f), "Torpedo Upgrades");
-        var UpgradeTitle = new Array(new System.Object[] { "Torpedo Reload Time", "Torpedo Range", "Torpedo Speed", "Torpedo Damage", "Torpedo Max Amount" });
+        string[] UpgradeTitle = { "Torpedo Reload Time", "Torpedo Range", "Torpedo Speed", "Torpedo Damage", "Torpedo Max Amount" };
         // Each ID must match the slot that StandardVaraiablesCount reads for that stat, and the
         // order must follow UpgradeTitle.
-        var UpgradePointID = new Array(new System.Object[] { 5, 6, 7, 8, 9 });
-        for (int i = 0; i < UpgradeTitle.length; i++)
+        int[] UpgradePointID = { 5, 6, 7, 8, 9 };
+        for (int i = 0; i < UpgradeTitle.Length; i++)
         {
-            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), string.Empty + UpgradeTitle[i]);
+            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), UpgradeTitle[i]);
             Rect buttonRect = new Rect(_screen.x * xpos, (_screen.y * 0.08f) + (step * i) + (_screen.y * 0.05f), _screen.x * 0.2f, _screen.y * 0.07f);
-            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])]]);
-            if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10)
+            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[UpgradePointID[i]]]);
+            if (UpgradePoint[UpgradePointID[i]] < 10)
             {
                 if (GUI.Button(buttonRect, "+"))
                 {
                     if (ClickSound != null && soundOn == 1) audio.PlayOneShot(ClickSound);
-                    if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10 && AvaiableUpgradePoint > 0)
+                    if (UpgradePoint[UpgradePointID[i]] < 10 && AvaiableUpgradePoint > 0)
                     {
                         AvaiableUpgradePoint--;
                         notApplied = true;
-                        UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] = UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] + 1;
+                        UpgradePoint[UpgradePointID[i]] = UpgradePoint[UpgradePointID[i]] + 1;
                     }
                 }
             }
@@ -384,23 +380,23 @@ public class Upgrade : MonoBehaviour
         InfoLine2 = Ship_MaxPropulsion + "\n" + Ship_MaxDepht + "\n" + Ship_MaxTurnSpeed + "\n" + (Ship_DiveForce * 0.35f).ToString("F2");
         InfoLine3 = "kW" + "\nm" + "\nD" + "\n" + "";
         GUI.Label(new Rect(_screen.x * xpos2, 0, _screen.x * 0.3f, _screen.y * 0.1f), "Ship Movement");
-        var UpgradeTitle = new Array(new System.Object[] { "Engine", "Max Depht", "Turn Speed", "Ship Acceleration", "Dive Speed" });
-        var UpgradePointID = new Array(new System.Object[] { 10, 11, 12, 13, 14 });
-        for (int i = 0; i < UpgradeTitle.length; i++)
+        string[] UpgradeTitle = { "Engine", "Max Depht", "Turn Speed", "Ship Acceleration", "Dive Speed" };
+        int[] UpgradePointID = { 10, 11, 12, 13, 14 };
+        for (int i = 0; i < UpgradeTitle.Length; i++)
         {
-            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), string.Empty + UpgradeTitle[i]);
+            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), UpgradeTitle[i]);
             Rect buttonRect = new Rect(_screen.x * xpos, (_screen.y * 0.08f) + (step * i) + (_screen.y * 0.05f), _screen.x * 0.2f, _screen.y * 0.07f);
-            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])]]);
-            if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10)
+            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[UpgradePointID[i]]]);
+            if (UpgradePoint[UpgradePointID[i]] < 10)
             {
                 if (GUI.Button(buttonRect, "+"))
                 {
                     if (ClickSound != null && soundOn == 1) audio.PlayOneShot(ClickSound);
-                    if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10 && AvaiableUpgradePoint > 0)
+                    if (UpgradePoint[UpgradePointID[i]] < 10 && AvaiableUpgradePoint > 0)
                     {
                         AvaiableUpgradePoint--;
                         notApplied = true;
-                        UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] = UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] + 1;
+                        UpgradePoint[UpgradePointID[i]] = UpgradePoint[UpgradePointID[i]] + 1;
                     }
                 }
             }
@@ -413,24 +409,24 @@ public class Upgrade : MonoBehaviour
         InfoLine2 = string.Empty + AirDefense_Maxammo;
         InfoLine3 = string.Empty;
         GUI.Label(new Rect(_screen.x * xpos2, 0, _screen.x * 0.3f, _screen.y * 0.1f), "Air Defense");
-        var UpgradeTitle = new Array(new System.Object[] { "Reload Intervall ", "Max Ammo Amount" });
+        string[] UpgradeTitle = { "Reload Intervall ", "Max Ammo Amount" };
         // Only two rows, so step spacing places them in the top two positions.
-        var UpgradePointID = new Array(new System.Object[] { 17, 18 });
-        for (int i = 0; i < UpgradeTitle.length; i++)
+        int[] UpgradePointID = { 17, 18 };
+        for (int i = 0; i < UpgradeTitle.Length; i++)
         {
-            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), string.Empty + UpgradeTitle[i]);
+            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), UpgradeTitle[i]);
             Rect buttonRect = new Rect(_screen.x * xpos, (_screen.y * 0.08f) + (step * i) + (_screen.y * 0.05f), _screen.x * 0.2f, _screen.y * 0.07f);
-            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])]]);
-            if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10)
+            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[UpgradePointID[i]]]);
+            if (UpgradePoint[UpgradePointID[i]] < 10)
             {
                 if (GUI.Button(buttonRect, "+"))
                 {
                     if (ClickSound != null && soundOn == 1) audio.PlayOneShot(ClickSound);
-                    if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10 && AvaiableUpgradePoint > 0)
+                    if (UpgradePoint[UpgradePointID[i]] < 10 && AvaiableUpgradePoint > 0)
                     {
                         AvaiableUpgradePoint--;
                         notApplied = true;
-                        UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] = UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] + 1;
+                        UpgradePoint[UpgradePointID[i]] = UpgradePoint[UpgradePointID[i]] + 1;
                     }
                 }
             }
@@ -443,23 +439,23 @@ public class Upgrade : MonoBehaviour
         InfoLine2 = Radar_Range + "\n" + Targeting_Range + "\n" + AirDefense_Maxammo + "\n" + (AntiTorpedoAlive / 60) + "\n" + AntiTorpedoAmount + "\n" + SilentMode_detectionrange;
         InfoLine3 = "m" + "\nm" + "\ns" + "\ns" + "\n";
         GUI.Label(new Rect(_screen.x * xpos2, 0, _screen.x * 0.3f, _screen.y * 0.1f), "Tactical Systems");
-        var UpgradeTitle = new Array(new System.Object[] { "Radar Range", "Targeting Range", "Anti Torpedo Alivetime", "Anti Torpedo Max Amount", "Silent Mode Efficiency" });
-        var UpgradePointID = new Array(new System.Object[] { 15, 16, 19, 20, 21 });
-        for (int i = 0; i < UpgradeTitle.length; i++)
+        string[] UpgradeTitle = { "Radar Range", "Targeting Range", "Anti Torpedo Alivetime", "Anti Torpedo Max Amount", "Silent Mode Efficiency" };
+        int[] UpgradePointID = { 15, 16, 19, 20, 21 };
+        for (int i = 0; i < UpgradeTitle.Length; i++)
         {
-            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), string.Empty + UpgradeTitle[i]);
+            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), UpgradeTitle[i]);
             Rect buttonRect = new Rect(_screen.x * xpos, (_screen.y * 0.08f) + (step * i) + (_screen.y * 0.05f), _screen.x * 0.2f, _screen.y * 0.07f);
-            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])]]);
-            if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10)
+            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[UpgradePointID[i]]]);
+            if (UpgradePoint[UpgradePointID[i]] < 10)
             {
                 if (GUI.Button(buttonRect, "+"))
                 {
                     if (ClickSound != null && soundOn == 1) audio.PlayOneShot(ClickSound);
-                    if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10 && AvaiableUpgradePoint > 0)
+                    if (UpgradePoint[UpgradePointID[i]] < 10 && AvaiableUpgradePoint > 0)
                     {
                         AvaiableUpgradePoint--;
                         notApplied = true;
-                        UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] = UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] + 1;
+                        UpgradePoint[UpgradePointID[i]] = UpgradePoint[UpgradePointID[i]] + 1;
                     }
                 }
             }
@@ -473,26 +469,26 @@ public class Upgrade : MonoBehaviour
         InfoLine3 = "m" + "\nm";
 
         GUI.Label(new Rect(_screen.x * xpos2, 0, _screen.x * 0.3f, _screen.y * 0.1f), "Sensors Systems");
-        var UpgradeTitle = new Array(new System.Object[] { "Cargo Detector Range", "Targeting Sensivity", "Techpoint Generator", "Starting TechPoints" });
+        string[] UpgradeTitle = { "Cargo Detector Range", "Targeting Sensivity", "Techpoint Generator", "Starting TechPoints" };
         // Slots 22..25 feed cargo range, sensitivity, tech point generation and starting tech
         // points, in that order.
-        var UpgradePointID = new Array(new System.Object[] { 22, 23, 24, 25 });
-        for (int i = 0; i < UpgradeTitle.length; i++)
+        int[] UpgradePointID = { 22, 23, 24, 25 };
+        for (int i = 0; i < UpgradeTitle.Length; i++)
         {
-            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), string.Empty + UpgradeTitle[i]);
+            GUI.Label(new Rect(_screen.x * xpos2, (_screen.y * 0.08f) + (step * i), _screen.x * 0.3f, _screen.y * 0.1f), UpgradeTitle[i]);
             Rect buttonRect = new Rect(_screen.x * xpos, (_screen.y * 0.08f) + (step * i) + (_screen.y * 0.05f), _screen.x * 0.2f, _screen.y * 0.07f);
-            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])]]);
-            if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10)
+            GUI.DrawTexture(buttonRect, UPGRADE_ICONS[UpgradePoint[UpgradePointID[i]]]);
+            if (UpgradePoint[UpgradePointID[i]] < 10)
             {
                 if (GUI.Button(buttonRect, "+"))
                 {
                     if (ClickSound != null && soundOn == 1) audio.PlayOneShot(ClickSound);
 
-                    if (UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] < 10 && AvaiableUpgradePoint > 0)
+                    if (UpgradePoint[UpgradePointID[i]] < 10 && AvaiableUpgradePoint > 0)
                     {
                         AvaiableUpgradePoint--;
                         notApplied = true;
-                        UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] = UpgradePoint[RuntimeServices.UnboxInt32(UpgradePointID[i])] + 1;
+                        UpgradePoint[UpgradePointID[i]] = UpgradePoint[UpgradePointID[i]] + 1;
                     }
                 }
             }
