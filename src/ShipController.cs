@@ -70,7 +70,7 @@ public class ShipController : MonoBehaviour
 	private float rudl_angle;
 	private float rudl3_angle;
 	private float rudl3_target;
-	private object maxshipspeed;
+	private float maxshipspeed;
 	public Vector3 lastPosition;
 	public float ShipSpeed;
 	private float lastspeed;
@@ -424,7 +424,6 @@ public class ShipController : MonoBehaviour
 
 	public virtual void PeriodicUpdate_D2()
 	{
-		bool flag = true;
 		this.maxshipspeed = this.ShipSpeed;
 		// The zone is the ship's distance from the world origin in steps of 300, rounded. Example:
 		// at 700 units, 700/300 = 2.33, which gives zone 2. Trade prices, resupply cost and the
@@ -433,7 +432,7 @@ public class ShipController : MonoBehaviour
 		this.IncomingTorpedoWarning();
 		// The torpedo hack flag set by the tech menu is cleared on the next D2 tick, so it lasts
 		// at most about 151 fixed steps.
-		if (NodeSystem.Tech_TorpedoHack == flag)
+		if (NodeSystem.Tech_TorpedoHack)
 		{
 			NodeSystem.Tech_TorpedoHack = false;
 		}
@@ -443,10 +442,9 @@ public class ShipController : MonoBehaviour
 
 	public virtual void PeriodicUpdate_D3()
 	{
-		bool flag = true;
 		// Tech points grow by a base of 0.05 plus NodeSystem.TechPointGeneration on every D3 tick.
 		NodeSystem.TechPoint += 0.05f + NodeSystem.TechPointGeneration;
-		if (!NodeSystem.SilentMode && NodeSystem.Underwater == flag && !this.TimeWarp)
+		if (!NodeSystem.SilentMode && NodeSystem.Underwater && !this.TimeWarp)
 		{
 			this.audio.PlayOneShot(this.AUDIO_sonar, 0.3f);
 		}
@@ -1192,9 +1190,7 @@ public class ShipController : MonoBehaviour
 							turnAngles = this.target_direction_fortheship.eulerAngles;
 							turnAngles.z = 0;
 							this.target_direction_fortheship.eulerAngles = turnAngles;
-							string turnText = "Turn to ";
-							Vector3 newAngles = this.target_direction_fortheship.eulerAngles;
-							NodeSystem.ItemGetString = turnText + newAngles.y.ToString("F1") + "°";
+							NodeSystem.ItemGetString = "Turn to " + this.target_direction_fortheship.eulerAngles.y.ToString("F1") + "°";
 							this.audio.PlayOneShot(this.AUDIO_Voice1, 0.5f);
 						}
 					}
@@ -1293,7 +1289,6 @@ public class ShipController : MonoBehaviour
 		GameObject[] getTorpedo = GameObject.FindGameObjectsWithTag("enemytorpedo");
 		GameObject nearestTorpedo = null;
 		float distanceSqr = Mathf.Infinity;
-		Vector3 position = this.transform.position;
 		if (getTorpedo.Length > 0)
 		{
 			this.IncomingTorpedo = true;
@@ -1416,7 +1411,6 @@ public class ShipController : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		tex.ReadPixels(new Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), 0, 0);
 		tex.Apply();
-		byte[] bytes = tex.EncodeToPNG();
 		this.SaveTextureToFile(tex, Time.time.ToString("F0") + "scr.png");
 	}
 
@@ -1540,19 +1534,16 @@ public class ShipController : MonoBehaviour
 	/// </summary>
 	public virtual void CheckIfTraderCenterIsInRange()
 	{
-		GameObject[] getTower = null;
-		getTower = GameObject.FindGameObjectsWithTag("trade");
-		GameObject nearestTower = null;
-		float distanceSqr = float.PositiveInfinity;
+		GameObject[] getTower = GameObject.FindGameObjectsWithTag("trade");
+		float nearestDistance = float.PositiveInfinity;
 		Vector3 position = this.transform.position;
 		foreach (GameObject t in getTower)
 		{
 			float dist = Vector3.Distance(t.transform.position, position);
-			if (!(dist >= distanceSqr))
+			if (!(dist >= nearestDistance))
 			{
-				nearestTower = t;
-				distanceSqr = dist;
-				this.Nearest = distanceSqr;
+				nearestDistance = dist;
+				this.Nearest = nearestDistance;
 			}
 		}
 		if (!(this.Nearest >= 88))
@@ -1570,19 +1561,16 @@ public class ShipController : MonoBehaviour
 	/// </summary>
 	public virtual void CheckIfTechCenterIsInRange()
 	{
-		GameObject[] getTower = null;
-		getTower = GameObject.FindGameObjectsWithTag("tech");
-		GameObject nearestTower = null;
-		float distanceSqr = float.PositiveInfinity;
+		GameObject[] getTower = GameObject.FindGameObjectsWithTag("tech");
+		float nearestDistance = float.PositiveInfinity;
 		Vector3 position = this.transform.position;
 		foreach (GameObject t in getTower)
 		{
 			float dist = Vector3.Distance(t.transform.position, position);
-			if (!(dist >= distanceSqr))
+			if (!(dist >= nearestDistance))
 			{
-				nearestTower = t;
-				distanceSqr = dist;
-				this.Nearest2 = distanceSqr;
+				nearestDistance = dist;
+				this.Nearest2 = nearestDistance;
 			}
 		}
 		if (!(this.Nearest2 >= 50))
@@ -1668,8 +1656,8 @@ public class ShipController : MonoBehaviour
 			// Upgrade points are written to PlayerPrefs at once, and a lifetime total is kept
 			// under a separate key.
 			PlayerPrefs.SetInt("upgradepoint", NodeSystem.AvaiableUpgradePoint);
-			int utp = PlayerPrefs.GetInt("total_upgrade_points") + 1;
-			PlayerPrefs.SetInt("total_upgrade_points", utp);
+			int totalUpgradePoints = PlayerPrefs.GetInt("total_upgrade_points") + 1;
+			PlayerPrefs.SetInt("total_upgrade_points", totalUpgradePoints);
 		}
 		GUI.Label(new Rect(this.InventoryGUIX + X + s * 2.1f, Y + s * 2.3f, s, s * 0.5f), TechPointCost.ToString("F0") + "$");
 		if (GUI.Button(new Rect(this.InventoryGUIX + X + this.ButtonSize * 2, Y + s * 1.3f, s, s), this.InventoryTrader_ICONS[3]) && (NodeSystem.Cash >= TechPointCost))
@@ -1922,17 +1910,14 @@ public class ShipController : MonoBehaviour
 		// Teleport lands at a random offset from the selected mission, using Random.Range with int
 		// arguments, so −300 to 299 on x and z, at depth −20. Underwater is set at once, so the
 		// state matches before the next AddForces.
-		float tx = MissionControll.SelectedMission.transform.position.x + UnityEngine.Random.Range(-300, 300);
 		Vector3 teleportationPosition = this.transform.position;
-		teleportationPosition.x = tx;
+		teleportationPosition.x = MissionControll.SelectedMission.transform.position.x + UnityEngine.Random.Range(-300, 300);
 		this.transform.position = teleportationPosition;
-		float tz = MissionControll.SelectedMission.transform.position.z + UnityEngine.Random.Range(-300, 300);
 		teleportationPosition = this.transform.position;
-		teleportationPosition.z = tz;
+		teleportationPosition.z = MissionControll.SelectedMission.transform.position.z + UnityEngine.Random.Range(-300, 300);
 		this.transform.position = teleportationPosition;
-		int hy = -20;
 		teleportationPosition = this.transform.position;
-		teleportationPosition.y = hy;
+		teleportationPosition.y = -20;
 		this.transform.position = teleportationPosition;
 		// Intervaller and WaterObjectPassToShip are set after the move so the environment
 		// refreshes around the new position.
@@ -2020,14 +2005,14 @@ public class ShipController : MonoBehaviour
 	public virtual void Doomsday()
 	{
 		this.audio.PlayOneShot(this.AUDIO_Doomsday, 0.99f);
-		GameObject[] getTower = GameObject.FindGameObjectsWithTag("uboat");
+		GameObject[] uboats = GameObject.FindGameObjectsWithTag("uboat");
 		int hitCount = 0;
-		foreach (GameObject t in getTower)
+		foreach (GameObject uboat in uboats)
 		{
 			// Doomsday deals a flat 6000 to every "uboat" within 400 units and reports the count.
-			if (!(Vector3.Distance(this.transform.position, t.transform.position) >= 400))
+			if (!(Vector3.Distance(this.transform.position, uboat.transform.position) >= 400))
 			{
-				((health)t.GetComponent(typeof(health))).Health = ((health)t.GetComponent(typeof(health))).Health - 6000;
+				uboat.GetComponent<health>().Health -= 6000;
 				hitCount++;
 			}
 		}
@@ -2053,8 +2038,7 @@ public class ShipController : MonoBehaviour
 	/// </summary>
 	public virtual void FireRocket_FromJetGUI()
 	{
-		bool flag = true;
-		if (NodeSystem.Tech_MissleTarget != null && ShipController.RocketFireFromJet == flag)
+		if (NodeSystem.Tech_MissleTarget != null && ShipController.RocketFireFromJet)
 		{
 			ShipController.RocketFireFromJet = false;
 			GameObject f = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
@@ -2069,10 +2053,9 @@ public class ShipController : MonoBehaviour
 	/// </summary>
 	public virtual void TomhawokCamController()
 	{
-		bool camIsOff = true;
 		NodeSystem.TouchVelocity.x = ShipController.X_Velocity;
 		NodeSystem.TouchVelocity.y = ShipController.Y_Velocity;
-		if (NodeSystem.StrategyCamFallback == camIsOff)
+		if (NodeSystem.StrategyCamFallback)
 		{
 			this.ChangeCameraMode(3);
 		}
@@ -2236,8 +2219,7 @@ public class ShipController : MonoBehaviour
 	/// </summary>
 	public virtual float GetPrecent(float cur, float max)
 	{
-		float a = 0f;
-		a = cur / max * 100;
+		float a = cur / max * 100;
 		if (!(a <= 100))
 		{
 			a = 100f;
@@ -2658,9 +2640,7 @@ public class ShipController : MonoBehaviour
 			}
 			this.target_direction_fortheship = MainCamera1.transform.rotation;
 			this.target_direction_continous = false;
-			string turnText = "Turn to ";
-			Vector3 newAngles = this.target_direction_fortheship.eulerAngles;
-			NodeSystem.ItemGetString = turnText + newAngles.y.ToString("F1") + "°";
+			NodeSystem.ItemGetString = "Turn to " + this.target_direction_fortheship.eulerAngles.y.ToString("F1") + "°";
 			this.audio.PlayOneShot(this.AUDIO_Voice1, 0.5f);
 		}
 		Rect sliderdim = new Rect(this._screen.x - BS, this._screen.y * 0.7f, BS, this._screen.y * 0.3f);
@@ -2705,10 +2685,9 @@ public class ShipController : MonoBehaviour
 
 	public virtual void GetRayPoint()
 	{
-		bool flag = true;
 		float buttonSize = this.ButtonSize * 1.2f;
 		Rect directionButton = new Rect(this._screen.x / 2 - buttonSize * 0.5f, this._screen.y - buttonSize * 1, buttonSize * 1, buttonSize * 1);
-		if (flag == this.lookOk && GUI.Button(directionButton, "SetDirection"))
+		if (this.lookOk && GUI.Button(directionButton, "SetDirection"))
 		{
 			this.audio.PlayOneShot(this.AUDIO_pip1, 0.7f);
 			this.target_direction_enabled = true;
@@ -2859,10 +2838,8 @@ public class ShipController : MonoBehaviour
 	public virtual void AirDefenseGUI()
 	{
 		float Size = this.ButtonSize;
-		float ammoBarWidth = 0f;
-		float ammo = 0f;
-		ammo = NodeSystem.AirDefense_ammo;
-		ammoBarWidth = ammo / NodeSystem.AirDefense_Maxammo * (Size * 2);
+		float ammo = NodeSystem.AirDefense_ammo;
+		float ammoBarWidth = ammo / NodeSystem.AirDefense_Maxammo * (Size * 2);
 		GUI.DrawTexture(new Rect(this._screen.x / 2 - Size, this._screen.y / 2 - Size + Size * 2 - 5, ammoBarWidth, 2f), this.AirDefenseGUIblackdot);
 		GUI.DrawTexture(new Rect(this._screen.x / 2 - Size, this._screen.y / 2 - Size, Size * 2, Size * 2), this.AirDefenseGUIscope);
 		this.AirDefense_Camera.camera.fieldOfView = Mathf.Lerp(this.AirDefense_Camera.camera.fieldOfView, this.targetzoom, Time.deltaTime * 5);
@@ -3175,7 +3152,6 @@ public class ShipController : MonoBehaviour
 
 	public virtual void PlasmaLaunchSystem()
 	{
-		float S = this.ButtonSize;
 		if (this.PlasmaWeapon_Ready)
 		{
 			this.PLASMA_GUI();
@@ -3314,9 +3290,7 @@ public class ShipController : MonoBehaviour
 		{
 			this.target_direction_fortheship = this.Periscope_Camera.transform.rotation;
 			this.audio.PlayOneShot(this.AUDIO_Voice1, 0.5f);
-			string turnText = "Turn to ";
-			Vector3 newAngles = this.target_direction_fortheship.eulerAngles;
-			NodeSystem.ItemGetString = turnText + newAngles.y.ToString("F1") + "°";
+			NodeSystem.ItemGetString = "Turn to " + this.target_direction_fortheship.eulerAngles.y.ToString("F1") + "°";
 		}
 		if (this.TargetAble)
 		{
