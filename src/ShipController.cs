@@ -323,7 +323,7 @@ public class ShipController : MonoBehaviour
 	public AudioClip AUDIO_PlasmaFire;
 	public AudioClip AUDIO_PlasmaFire2;
 
-	public ShipController() : base()
+	public ShipController()
 	{
 		this.PeriodicUpdate_interval = 10;
 		this.speed = 0.01f;
@@ -348,7 +348,7 @@ public class ShipController : MonoBehaviour
 	{
 		NodeSystem.AntiTorpedoIsInWater = false;
 		NodeSystem.map_enabled = false;
-		this.gbs = (int)(((float)UnityEngine.Screen.width) * NodeSystem.GlobalButtonSize);
+		this.gbs = (int)(UnityEngine.Screen.width * NodeSystem.GlobalButtonSize);
 		this.target_direction_enabled = false;
 		this.target_direction_continous = false;
 		Vector3 angles = this.transform.eulerAngles;
@@ -366,8 +366,8 @@ public class ShipController : MonoBehaviour
 		NodeSystem.TechPoint = NodeSystem.StartingTechPoint;
 		this.AndroidMode = true;
 		this.CameraSwicherModule();
-		this._screen.x = (float)UnityEngine.Screen.width;
-		this._screen.y = (float)UnityEngine.Screen.height;
+		this._screen.x = UnityEngine.Screen.width;
+		this._screen.y = UnityEngine.Screen.height;
 		this.HUDType = 0;
 		this.HudGUI = 18;
 		NodeSystem.ItemGetString = "Wellcome Capitan!";
@@ -383,7 +383,7 @@ public class ShipController : MonoBehaviour
 		ShipController.TorpedoAmount = NodeSystem.TorpedoMaxAmount;
 		this.ViewDistance = PlayerPrefs.GetInt("ViewDistance");
 		// With nothing saved, FPSMultipiler picks the sensitivity from the frame rate.
-		this.fps_multipler = (float)PlayerPrefs.GetInt("MoveSensivity");
+		this.fps_multipler = PlayerPrefs.GetInt("MoveSensivity");
 		if (!PlayerPrefs.HasKey("MoveSensivity"))
 		{
 			this.FPSMultipiler();
@@ -428,7 +428,7 @@ public class ShipController : MonoBehaviour
 		// The zone is the ship's distance from the world origin in steps of 300, rounded. Example:
 		// at 700 units, 700/300 = 2.33, which gives zone 2. Trade prices, resupply cost and the
 		// zone icon all depend on this value.
-		NodeSystem.ActualZone = (int)Mathf.Round(Vector3.Distance(this.transform.position, new Vector3(0f, 0f, 0f)) / 300f);
+		NodeSystem.ActualZone = (int)Mathf.Round(Vector3.Distance(this.transform.position, Vector3.zero) / 300f);
 		this.IncomingTorpedoWarning();
 		// The torpedo hack flag set by the tech menu is cleared on the next D2 tick, so it lasts
 		// at most about 151 fixed steps.
@@ -551,7 +551,7 @@ public class ShipController : MonoBehaviour
 			{
 				this.x += Input.GetAxis("Mouse X") * this.xSpeed * 0.02f;
 				this.y -= Input.GetAxis("Mouse Y") * this.ySpeed * 0.02f;
-				this.y = ShipController.ClampAngle(this.y, (float)this.yMinLimit, (float)this.yMaxLimit);
+				this.y = ShipController.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 				this.orb_rotation = Quaternion.Euler(this.y, this.x, 0f);
 				this.orb_position = this.orb_rotation * new Vector3(0f, 0f, -this.distance);
 				this.Cameras[0].transform.rotation = this.orb_rotation;
@@ -654,11 +654,11 @@ public class ShipController : MonoBehaviour
 			indicatorPosition = this.PeriscopeFoam_indicator.transform.position;
 			indicatorPosition.z = this.PeriscopeFoam.transform.position.z;
 			this.PeriscopeFoam_indicator.transform.position = indicatorPosition;
-			this.PeriscopeFoam.gameObject.particleEmitter.emit = true;
+			this.PeriscopeFoam.particleEmitter.emit = true;
 		}
 		else
 		{
-			this.PeriscopeFoam.gameObject.particleEmitter.emit = false;
+			this.PeriscopeFoam.particleEmitter.emit = false;
 		}
 		if (!(this.MainCamera.transform.position.y <= 0))
 		{
@@ -674,11 +674,11 @@ public class ShipController : MonoBehaviour
 		// Hull foam emits only down to −2.
 		if (!(this.transform.position.y <= -2))
 		{
-			this.foamObject.gameObject.particleEmitter.emit = true;
+			this.foamObject.particleEmitter.emit = true;
 		}
 		else
 		{
-			this.foamObject.gameObject.particleEmitter.emit = false;
+			this.foamObject.particleEmitter.emit = false;
 		}
 		// Propeller spin follows twice the requested force, clamped to ±12 degrees per step, and
 		// eases in slowly so it builds up gradually after a throttle change.
@@ -699,12 +699,12 @@ public class ShipController : MonoBehaviour
 			}
 			if (this.underWater)
 			{
-				this.Propeller_foamObject.gameObject.particleEmitter.emit = true;
+				this.Propeller_foamObject.particleEmitter.emit = true;
 			}
 		}
 		else
 		{
-			this.Propeller_foamObject.gameObject.particleEmitter.emit = false;
+			this.Propeller_foamObject.particleEmitter.emit = false;
 		}
 		// The dive rudder angle is proportional to the depth error and clamped to ±45°. Example:
 		// depth -2 and target -10 gives (−2+10)·2.5 = 20°. An error of 20 or more gives the full
@@ -773,7 +773,7 @@ public class ShipController : MonoBehaviour
 		if (this.target && this.InputtouchCount > 0)
 		{
 			this.touch0 = Input.GetTouch(0).deltaPosition;
-			this.y = ShipController.ClampAngle(this.y, (float)this.yMinLimit, (float)this.yMaxLimit);
+			this.y = ShipController.ClampAngle(this.y, this.yMinLimit, this.yMaxLimit);
 			if (this.InputtouchCount == 1)
 			{
 				this.x += ShipController.X_Velocity * 0.01f;
@@ -827,8 +827,8 @@ public class ShipController : MonoBehaviour
 			{
 				this.mx_late = (int)Input.GetTouch(0).deltaPosition.x;
 				this.my_late = (int)Input.GetTouch(0).deltaPosition.y;
-				this.iteract_poition.x = (float)this.mx_late;
-				this.iteract_poition.y = (float)this.my_late;
+				this.iteract_poition.x = this.mx_late;
+				this.iteract_poition.y = this.my_late;
 			}
 			if (Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
@@ -902,8 +902,8 @@ public class ShipController : MonoBehaviour
 		}
 		this.t1x = (int)Input.mousePosition.x;
 		this.t1y = (int)Input.mousePosition.y;
-		this.iteract_poition.x = (float)this.t1x;
-		this.iteract_poition.y = (float)(UnityEngine.Screen.height - this.t1y);
+		this.iteract_poition.x = this.t1x;
+		this.iteract_poition.y = UnityEngine.Screen.height - this.t1y;
 		this.i++;
 		if (this.i == 5)
 		{
@@ -955,8 +955,8 @@ public class ShipController : MonoBehaviour
 		float angle = Quaternion.Angle(this.target_direction_fortheship, this.shipBody.transform.rotation);
 		Vector3 compassForward = this.compass.transform.forward;
 		Vector3 shipForward = this.shipBody.transform.forward;
-		float compassHeading = Mathf.Atan2(compassForward.x, compassForward.z) * 57.29578f;
-		float shipHeading = Mathf.Atan2(shipForward.x, shipForward.z) * 57.29578f;
+		float compassHeading = Mathf.Atan2(compassForward.x, compassForward.z) * Mathf.Rad2Deg;
+		float shipHeading = Mathf.Atan2(shipForward.x, shipForward.z) * Mathf.Rad2Deg;
 		// The delta is the signed difference in degrees between the compass and hull headings, in
 		// the range −180 to 180.
 		float delta = Mathf.DeltaAngle(compassHeading, shipHeading);
@@ -1135,8 +1135,8 @@ public class ShipController : MonoBehaviour
 	{
 		GUI.skin = this.GUIcustomSkin;
 		GUI.depth = 1;
-		this.gbs = (int)(((float)UnityEngine.Screen.width) * NodeSystem.GlobalButtonSize);
-		float bigButtonSize = ((float)this.gbs) * 1.2f;
+		this.gbs = (int)(UnityEngine.Screen.width * NodeSystem.GlobalButtonSize);
+		float bigButtonSize = this.gbs * 1.2f;
 		if (!ShipController.IsGameOver)
 		{
 			if (!NodeSystem.map_enabled)
@@ -1245,12 +1245,12 @@ public class ShipController : MonoBehaviour
 				PlayerPrefs.SetInt("user_kills", NodeSystem.TotalEnemyKill);
 				PlayerPrefs.SetInt("drop_item_colleted", NodeSystem.DropItemCollectedInSession);
 			}
-			GUI.DrawTexture(new Rect(0, 0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.NewGUI_GAMEOVERBK, ScaleMode.ScaleAndCrop);
-			if (GUI.Button(new Rect((float)UnityEngine.Screen.width * 0.5f, 0f, (float)UnityEngine.Screen.width * 0.5f, (float)UnityEngine.Screen.height), string.Empty))
+			GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.NewGUI_GAMEOVERBK, ScaleMode.ScaleAndCrop);
+			if (GUI.Button(new Rect(UnityEngine.Screen.width * 0.5f, 0f, UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height), string.Empty))
 			{
 				Application.LoadLevel("MainMenu");
 			}
-			if (GUI.Button(new Rect(0f, 0f, (float)UnityEngine.Screen.width * 0.5f, (float)UnityEngine.Screen.height), string.Empty))
+			if (GUI.Button(new Rect(0f, 0f, UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height), string.Empty))
 			{
 				Application.OpenURL("http://studio.example/wordpress/?page_id=172");
 			}
@@ -1267,8 +1267,8 @@ public class ShipController : MonoBehaviour
 		{
 			if (!NodeSystem.LowQualitySettingsTooltipScreen)
 			{
-				GUI.DrawTexture(new Rect(0, 0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.HelpScreens[0]);
-				if (GUI.Button(new Rect((float)UnityEngine.Screen.width * 0.4f, (float)UnityEngine.Screen.height * 0.4f, (float)UnityEngine.Screen.width * 0.2f, (float)UnityEngine.Screen.height * 0.2f), "Close Help"))
+				GUI.DrawTexture(new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), this.HelpScreens[0]);
+				if (GUI.Button(new Rect(UnityEngine.Screen.width * 0.4f, UnityEngine.Screen.height * 0.4f, UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.2f), "Close Help"))
 				{
 					int helpCount = PlayerPrefs.GetInt("lqs") + 1;
 					PlayerPrefs.SetInt("lqs", helpCount);
@@ -1319,7 +1319,7 @@ public class ShipController : MonoBehaviour
 	{
 		float x = this._screen.x * 0.65f;
 		float y = this._screen.y * 0.21f;
-		float size = ((float)this.gbs) * 0.6f;
+		float size = this.gbs * 0.6f;
 		if (this.WarningBlinkOn)
 		{
 			if (this.Warning_health || this.WaringTEST)
@@ -1388,7 +1388,7 @@ public class ShipController : MonoBehaviour
 	{
 		this.targetx = Mathf.Lerp(this.targetx, this.lerpx, Time.deltaTime * 3);
 		GUI.DrawTexture(new Rect(this.targetx, UnityEngine.Screen.height * 0.085f, UnityEngine.Screen.width * 0.25f, UnityEngine.Screen.height * 0.08f), this.InformationLineBackGround, ScaleMode.StretchToFill);
-		GUI.Label(new Rect(this.targetx + UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.088f, UnityEngine.Screen.width * 0.8f, UnityEngine.Screen.height * 0.08f), string.Empty + NodeSystem.ItemGetString);
+		GUI.Label(new Rect(this.targetx + UnityEngine.Screen.width * 0.01f, UnityEngine.Screen.height * 0.088f, UnityEngine.Screen.width * 0.8f, UnityEngine.Screen.height * 0.08f), NodeSystem.ItemGetString);
 		if (!(NodeSystem.ItemGetString == string.Empty))
 		{
 			this.lerpx = 0f;
@@ -1401,7 +1401,7 @@ public class ShipController : MonoBehaviour
 		}
 		else
 		{
-			this.lerpx = (float)-UnityEngine.Screen.width * 0.5f;
+			this.lerpx = -UnityEngine.Screen.width * 0.5f;
 		}
 	}
 
@@ -1409,7 +1409,7 @@ public class ShipController : MonoBehaviour
 	{
 		var tex = new Texture2D(UnityEngine.Screen.width, UnityEngine.Screen.height, TextureFormat.RGB24, false);
 		yield return new WaitForEndOfFrame();
-		tex.ReadPixels(new Rect(0f, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), 0, 0);
+		tex.ReadPixels(new Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), 0, 0);
 		tex.Apply();
 		this.SaveTextureToFile(tex, Time.time.ToString("F0") + "scr.png");
 	}
@@ -2027,7 +2027,7 @@ public class ShipController : MonoBehaviour
 		{
 			GameObject f = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
 			f.SetActive(true);
-			((TMMissle)f.gameObject.GetComponent(typeof(TMMissle))).TargetObject = this.RocketTarget;
+			f.GetComponent<TMMissle>().TargetObject = this.RocketTarget;
 			NodeSystem.Tech_MissleTarget = null;
 		}
 	}
@@ -2043,7 +2043,7 @@ public class ShipController : MonoBehaviour
 			ShipController.RocketFireFromJet = false;
 			GameObject f = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
 			f.SetActive(true);
-			((TMMissle)f.gameObject.GetComponent(typeof(TMMissle))).TargetObject = NodeSystem.Tech_MissleTarget;
+			f.GetComponent<TMMissle>().TargetObject = NodeSystem.Tech_MissleTarget;
 		}
 	}
 
@@ -2138,8 +2138,8 @@ public class ShipController : MonoBehaviour
 			// The fuel level is a percentage of the tank. Example: 250 of 1000 gives 25.
 			this.Fuellevel = ShipController.DieselStatus / NodeSystem.Ship_OilTank * 100;
 			string lab1 = "Health: " + "\n" + "Fuel:" + "\n" + "Battery: " + "\n" + "Speed: " + "\n" + "\n" + "Money:" + "\n" + "Tech Points:" + "\n" + "Upgrade Points: " + "\n" + "\n" + "Torpedo: " + "\n" + "Anti-torpedo: " + "\n" + "Air defence: " + "\n ";
-			string lab3 = string.Empty + ShipController.ShipHealth.ToString("F0") + "\n" + ShipController.DieselStatus.ToString("F0") + "\n" + ShipController.BatteryStatus.ToString("F0") + "\n" + this.ShipSpeed.ToString("F0") + "\n" + "\n" + NodeSystem.Cash.ToString("F0") + "\n" + NodeSystem.TechPoint.ToString("F2") + "\n" + NodeSystem.AvaiableUpgradePoint + "\n" + "\n" + ShipController.TorpedoAmount + "\n" + ShipController.AntiTorpedoAmount + "\n" + NodeSystem.AirDefense_ammo + "\n";
-			string lab2 = string.Empty + NodeSystem.Ship_Health + "\n" + NodeSystem.Ship_OilTank.ToString("F0") + "\n" + NodeSystem.Ship_BatteryCapacity.ToString("F0") + "\n" + "Km/h" + "\n" + string.Empty + "\n" + "$" + "\n" + "\n" + "\n" + "\n" + NodeSystem.TorpedoMaxAmount + "\n" + NodeSystem.AntiTorpedoAmount + "\n" + NodeSystem.AirDefense_Maxammo + "\n";
+			string lab3 = ShipController.ShipHealth.ToString("F0") + "\n" + ShipController.DieselStatus.ToString("F0") + "\n" + ShipController.BatteryStatus.ToString("F0") + "\n" + this.ShipSpeed.ToString("F0") + "\n" + "\n" + NodeSystem.Cash.ToString("F0") + "\n" + NodeSystem.TechPoint.ToString("F2") + "\n" + NodeSystem.AvaiableUpgradePoint + "\n" + "\n" + ShipController.TorpedoAmount + "\n" + ShipController.AntiTorpedoAmount + "\n" + NodeSystem.AirDefense_ammo + "\n";
+			string lab2 = NodeSystem.Ship_Health + "\n" + NodeSystem.Ship_OilTank.ToString("F0") + "\n" + NodeSystem.Ship_BatteryCapacity.ToString("F0") + "\n" + "Km/h" + "\n" + "\n" + "$" + "\n" + "\n" + "\n" + "\n" + NodeSystem.TorpedoMaxAmount + "\n" + NodeSystem.AntiTorpedoAmount + "\n" + NodeSystem.AirDefense_Maxammo + "\n";
 			GUI.Label(new Rect(this.InventoryGUIX + UnityEngine.Screen.width * 0.03f, UnityEngine.Screen.height * 0.25f, UnityEngine.Screen.width * 0.3f, UnityEngine.Screen.height * 0.8f), lab1);
 			GUI.Label(new Rect(this.InventoryGUIX + UnityEngine.Screen.width * 0.18f, UnityEngine.Screen.height * 0.25f, UnityEngine.Screen.width * 0.3f, UnityEngine.Screen.height * 0.8f), lab3);
 			GUI.Label(new Rect(this.InventoryGUIX + UnityEngine.Screen.width * 0.27f, UnityEngine.Screen.height * 0.25f, UnityEngine.Screen.width * 0.3f, UnityEngine.Screen.height * 0.8f), lab2);
@@ -2171,7 +2171,7 @@ public class ShipController : MonoBehaviour
 		// while no delivery is already under way.
 		if ((ShipController.DieselStatus < 100) || (ShipController.TorpedoAmount < 1))
 		{
-			if (!((AirPlaneSupply)this.AirPlaneResupply.GetComponent(typeof(AirPlaneSupply))).Resupply)
+			if (!this.AirPlaneResupply.GetComponent<AirPlaneSupply>().Resupply)
 			{
 				// Resupply costs 500 + zone·difficulty·250. Example: zone 3 at difficulty 2 gives
 				// 2000. With too little cash the plane is still sent and cash drops to 0.
@@ -2188,8 +2188,8 @@ public class ShipController : MonoBehaviour
 						NodeSystem.Cash = 0f;
 					}
 					this.AirPlaneResupply.SetActive(true);
-					((AirPlaneSupply)this.AirPlaneResupply.GetComponent(typeof(AirPlaneSupply))).NewPosition = new Vector3(this.transform.position.x, this.AirPlaneResupply.transform.position.y, this.transform.position.z);
-					((AirPlaneSupply)this.AirPlaneResupply.GetComponent(typeof(AirPlaneSupply))).Resupply = true;
+					this.AirPlaneResupply.GetComponent<AirPlaneSupply>().NewPosition = new Vector3(this.transform.position.x, this.AirPlaneResupply.transform.position.y, this.transform.position.z);
+					this.AirPlaneResupply.GetComponent<AirPlaneSupply>().Resupply = true;
 					NodeSystem.InfoBox = true;
 					NodeSystem.InfoBox_Header = "Air resupply cost: " + resupplyCost + " $";
 					NodeSystem.InfoBox_Text = "The airplane is on the way whit a resurce package. Please be patient until the shippment will arrive";
@@ -2197,7 +2197,7 @@ public class ShipController : MonoBehaviour
 			}
 		}
 		// Health, fuel and battery each pick a gauge texture by their percentage in tenths.
-		GUI.DrawTexture(new Rect(OffsetX, 0f, size, size), this.NewGUI_LevelIndicator[(int)this.GetPrecent((float)ShipController.ShipHealth, NodeSystem.Ship_Health)]);
+		GUI.DrawTexture(new Rect(OffsetX, 0f, size, size), this.NewGUI_LevelIndicator[(int)this.GetPrecent(ShipController.ShipHealth, NodeSystem.Ship_Health)]);
 		GUI.DrawTexture(new Rect(OffsetX + size * 1, 0f, size, size), this.NewGUI_LevelIndicator[(int)this.GetPrecent(ShipController.DieselStatus, NodeSystem.Ship_OilTank)]);
 		GUI.DrawTexture(new Rect(OffsetX + size * 2, 0f, size, size), this.NewGUI_LevelIndicator[(int)this.GetPrecent(ShipController.BatteryStatus, NodeSystem.Ship_BatteryCapacity)]);
 		// Zones beyond the icon list reuse the last icon, so far zones do not index past the
@@ -2349,7 +2349,7 @@ public class ShipController : MonoBehaviour
 		{
 			float o_d = 0.03f;
 			string[] qualityNames = UnityEngine.QualitySettings.names;
-			GUI.DrawTexture(new Rect(this.MainMenuGUIX + 0, 0f, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), this.InGameMainMenu_BackGround);
+			GUI.DrawTexture(new Rect(this.MainMenuGUIX + 0, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), this.InGameMainMenu_BackGround);
 			if (GUI.Button(new Rect(this._screen.x - this.ButtonSize, 0f, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[23]))
 			{
 				this.InGameMainMenuEnabled = !this.InGameMainMenuEnabled;
@@ -2552,8 +2552,8 @@ public class ShipController : MonoBehaviour
 			}
 			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border, this._screen.x - BeginX, this._screen.y * (1 - X_Border)), this.NewGUI_Depht_Backgorund);
 			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border + this.NewGUI_Depht_TouchYPosition, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Depht_Indicator1);
-			GUI.DrawTexture(new Rect(BeginX, (float)this.NewGUI_Depht_Indicator2_position, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Depht_Indicator2);
-			GUI.Label(new Rect(BeginX + this._screen.x * 0.02f, this.NewGUI_Depht_Indicator2_position - this._screen.x * 0.015f, this._screen.x - BeginX, this._screen.x - BeginX), string.Empty + this.transform.position.y.ToString("F2") + "m");
+			GUI.DrawTexture(new Rect(BeginX, this.NewGUI_Depht_Indicator2_position, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Depht_Indicator2);
+			GUI.Label(new Rect(BeginX + this._screen.x * 0.02f, this.NewGUI_Depht_Indicator2_position - this._screen.x * 0.015f, this._screen.x - BeginX, this._screen.x - BeginX), this.transform.position.y.ToString("F2") + "m");
 			if (!ShipController.depht_controll_bybutton)
 			{
 				// A touch on the depth slider sets the depth as a fraction of the maximum depth.
@@ -2585,7 +2585,7 @@ public class ShipController : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border, this._screen.x - BeginX, this._screen.y * (1 - X_Border)), this.NewGUI_Propulsion_Backgorund);
 			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border + this.NewGUI_Propulsion_TouchYPosition, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Propulsion_Indicator1);
-			GUI.DrawTexture(new Rect(BeginX, (float)this.NewGUI_Propulsion_Indicator2_position, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Propulsion_Indicator2);
+			GUI.DrawTexture(new Rect(BeginX, this.NewGUI_Propulsion_Indicator2_position, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Propulsion_Indicator2);
 			this.Fuellevel = ShipController.DieselStatus / NodeSystem.Ship_OilTank * 100;
 			float MaxSpeedOffset = NodeSystem.Ship_MaxPropulsion * 2;
 			this.CurrentSpeedPrecent = this.current_propulsion_force / NodeSystem.Ship_MaxPropulsion;
@@ -2630,8 +2630,8 @@ public class ShipController : MonoBehaviour
 	public virtual void StandardControlls()
 	{
 		GUI.depth = 0;
-		float BS = ((float)UnityEngine.Screen.width) * NodeSystem.GlobalButtonSize;
-		if (GUI.Button(new Rect(((float)UnityEngine.Screen.width) * 0.3f + this.gbs, ((float)UnityEngine.Screen.height) - this.gbs, this.gbs, this.gbs), "SET"))
+		float BS = UnityEngine.Screen.width * NodeSystem.GlobalButtonSize;
+		if (GUI.Button(new Rect(UnityEngine.Screen.width * 0.3f + this.gbs, UnityEngine.Screen.height - this.gbs, this.gbs, this.gbs), "SET"))
 		{
 			GameObject MainCamera1 = default(GameObject);
 			if (Camera.main.gameObject != null)
@@ -2725,7 +2725,7 @@ public class ShipController : MonoBehaviour
 		if (this.AntiTorpedo != null && ShipController.AntiTorpedoAmount > 0)
 		{
 			GameObject go = (GameObject)UnityEngine.Object.Instantiate(this.AntiTorpedo, this.AntiTorpedo_DeployPosition.transform.position, this.transform.rotation);
-			go.gameObject.SetActive(true);
+			go.SetActive(true);
 			ShipController.AntiTorpedoAmount--;
 		}
 	}
@@ -2745,7 +2745,7 @@ public class ShipController : MonoBehaviour
 				this.ReloadLeftTorpedo += NodeSystem.ReloadTimeMultipiler;
 			}
 		}
-		float periscopeHeight = Mathf.Lerp(this.Periscope_Object.transform.localPosition.y, (float)this.Periscope_Up_pos, Time.deltaTime * 0.2f);
+		float periscopeHeight = Mathf.Lerp(this.Periscope_Object.transform.localPosition.y, this.Periscope_Up_pos, Time.deltaTime * 0.2f);
 		Vector3 periscopePosition = this.Periscope_Object.transform.localPosition;
 		periscopePosition.y = periscopeHeight;
 		this.Periscope_Object.transform.localPosition = periscopePosition;
@@ -2919,7 +2919,7 @@ public class ShipController : MonoBehaviour
 					{
 						this.audio.PlayOneShot(this.AUDIO_PlasmaFire2, 0.5f);
 					}
-					((EnemyTorpedo)TorpedoTarget.GetComponent(typeof(EnemyTorpedo))).torpedo_timer = ((EnemyTorpedo)TorpedoTarget.GetComponent(typeof(EnemyTorpedo))).torpedo_timer + 800;
+					TorpedoTarget.GetComponent<EnemyTorpedo>().torpedo_timer += 800;
 				}
 			}
 			else
@@ -3097,7 +3097,7 @@ public class ShipController : MonoBehaviour
 			ShipController.BatteryStatus -= 25;
 			if (this.PlasmeRayEnemy != null)
 			{
-				((health)this.PlasmeRayEnemy.GetComponent(typeof(health))).Health = ((health)this.PlasmeRayEnemy.GetComponent(typeof(health))).Health - em;
+				this.PlasmeRayEnemy.GetComponent<health>().Health -= em;
 			}
 			NodeSystem.ItemGetString = "Plasma Damage: " + em.ToString("F0") + " sp";
 			GameObject pl = (GameObject)UnityEngine.Object.Instantiate(this.Plasma_Expolsion, this.ExplosionVector, Quaternion.identity);
@@ -3272,7 +3272,7 @@ public class ShipController : MonoBehaviour
 			if (!(screenPos3.z <= 0))
 			{
 				GUI.Label(new Rect(screenPos3.x - SizeR * 0.25f, UnityEngine.Screen.height - screenPos3.y - SizeR * 0.45f, SizeR, SizeR), dist.ToString("F1") + " m");
-				float targetHealth = ((health)NodeSystem.TorpedoTarget.gameObject.GetComponent(typeof(health))).Health;
+				float targetHealth = NodeSystem.TorpedoTarget.GetComponent<health>().Health;
 				GUI.Label(new Rect(screenPos3.x - SizeR * 0.25f, UnityEngine.Screen.height - screenPos3.y + SizeR * 0.2f, SizeR, SizeR), targetHealth.ToString("F0") + " Sp");
 				if (!NodeSystem.SilentMode)
 				{
@@ -3337,7 +3337,7 @@ public class ShipController : MonoBehaviour
 				}
 				zoomButton = new Rect(0f, this._screen.y - Size * 3.1f, Size, Size);
 				GUI.DrawTexture(zoomButton, this.GUI_ICONS[13]);
-				if (GUI.Button(zoomButton, string.Empty + this.Periscope_zoom + "X"))
+				if (GUI.Button(zoomButton, this.Periscope_zoom + "X"))
 				{
 					this.Periscope_zoom++;
 					if (this.Periscope_zoom > 2)
@@ -3382,15 +3382,15 @@ public class ShipController : MonoBehaviour
 		if (this.torpedoSide == 1)
 		{
 			GameObject go = (GameObject)UnityEngine.Object.Instantiate(this.Periscope_Torpedo, this.Periscope_Torpedo.transform.position, this.Periscope_Torpedo.transform.rotation);
-			go.gameObject.SetActive(true);
-			((Torpedo)go.GetComponent(typeof(Torpedo))).enabled = true;
+			go.SetActive(true);
+			go.GetComponent<Torpedo>().enabled = true;
 			ShipController.TorpedoAmount--;
 		}
 		if (this.torpedoSide == 0)
 		{
 			GameObject go = (GameObject)UnityEngine.Object.Instantiate(this.Periscope_Torpedo, this.TorpedoStartPos2.transform.position, this.Periscope_Torpedo.transform.rotation);
-			go.gameObject.SetActive(true);
-			((Torpedo)go.GetComponent(typeof(Torpedo))).enabled = true;
+			go.SetActive(true);
+			go.GetComponent<Torpedo>().enabled = true;
 			ShipController.TorpedoAmount--;
 		}
 	}

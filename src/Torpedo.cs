@@ -24,7 +24,7 @@ public class Torpedo : MonoBehaviour
 		{
 			if (Vector3.Distance(transform.position, Target.transform.position) <= NodeSystem.TorpedoSpeed)
 			{
-				((health)Target.GetComponent(typeof(health))).Health -= NodeSystem.Tech_TorpedoDamageBoost ? NodeSystem.TorpedoDamage * 2 : NodeSystem.TorpedoDamage;
+				Target.GetComponent<health>().Health -= NodeSystem.Tech_TorpedoDamageBoost ? NodeSystem.TorpedoDamage * 2 : NodeSystem.TorpedoDamage;
 				Destroy(gameObject);
 				return;
 			}
