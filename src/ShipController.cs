@@ -78,7 +78,7 @@ public class ShipController : MonoBehaviour
 	public float touchdistance;
 	public Vector2 touch0;
 	public Vector2 touch1;
-	private int i;
+	private int baselineTimer;
 	private int mx_late;
 	private int my_late;
 	private int t1x;
@@ -832,10 +832,10 @@ public class ShipController : MonoBehaviour
 			}
 			if (Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
-				this.i++;
-				if (this.i == 5)
+				this.baselineTimer++;
+				if (this.baselineTimer == 5)
 				{
-					this.i = 0;
+					this.baselineTimer = 0;
 					this.mx_late = this.t1x;
 					this.my_late = this.t1y;
 				}
@@ -904,10 +904,10 @@ public class ShipController : MonoBehaviour
 		this.t1y = (int)Input.mousePosition.y;
 		this.iteract_poition.x = this.t1x;
 		this.iteract_poition.y = UnityEngine.Screen.height - this.t1y;
-		this.i++;
-		if (this.i == 5)
+		this.baselineTimer++;
+		if (this.baselineTimer == 5)
 		{
-			this.i = 0;
+			this.baselineTimer = 0;
 			this.mx_late = this.t1x;
 			this.my_late = this.t1y;
 		}
@@ -1710,19 +1710,19 @@ public class ShipController : MonoBehaviour
 			int i = 0;
 			while (i < this.TECHGUI.Length)
 			{
-				float _y = 0f;
-				Rect rectpos = default(Rect);
+				float columnX;
+				Rect rectpos;
 				// Buttons 0–4 form the first column and 5–9 a second column offset by 1.1 button
 				// widths.
 				if (i < 5)
 				{
-					_y = 0f;
-					rectpos = new Rect(this.techmenuGUIX + 0 + _y, this._screen.y * 0.16f + s * i, s, s);
+					columnX = 0f;
+					rectpos = new Rect(this.techmenuGUIX + columnX, this._screen.y * 0.16f + s * i, s, s);
 				}
 				else
 				{
-					_y = s * 1.1f;
-					rectpos = new Rect(this.techmenuGUIX + 0 + _y, this._screen.y * 0.16f + s * (i - 5), s, s);
+					columnX = s * 1.1f;
+					rectpos = new Rect(this.techmenuGUIX + columnX, this._screen.y * 0.16f + s * (i - 5), s, s);
 				}
 				if (!(this.PointCostArray[i] > NodeSystem.TechPoint))
 				{
@@ -2025,9 +2025,9 @@ public class ShipController : MonoBehaviour
 	{
 		if (this.Rocket != null)
 		{
-			GameObject f = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
-			f.SetActive(true);
-			f.GetComponent<TMMissle>().TargetObject = this.RocketTarget;
+			GameObject rocket = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
+			rocket.SetActive(true);
+			rocket.GetComponent<TMMissle>().TargetObject = this.RocketTarget;
 			NodeSystem.Tech_MissleTarget = null;
 		}
 	}
@@ -2041,9 +2041,9 @@ public class ShipController : MonoBehaviour
 		if (NodeSystem.Tech_MissleTarget != null && ShipController.RocketFireFromJet)
 		{
 			ShipController.RocketFireFromJet = false;
-			GameObject f = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
-			f.SetActive(true);
-			f.GetComponent<TMMissle>().TargetObject = NodeSystem.Tech_MissleTarget;
+			GameObject rocket = (GameObject)UnityEngine.Object.Instantiate(this.Rocket, this.RocketStart.transform.position, this.RocketStart.transform.rotation);
+			rocket.SetActive(true);
+			rocket.GetComponent<TMMissle>().TargetObject = NodeSystem.Tech_MissleTarget;
 		}
 	}
 
@@ -2237,20 +2237,20 @@ public class ShipController : MonoBehaviour
 	/// </summary>
 	public virtual void SetSound()
 	{
-		AudioSource[] ass = UnityEngine.Object.FindObjectsOfTypeAll(typeof(AudioSource)) as AudioSource[];
-		foreach (AudioSource a in ass)
+		AudioSource[] audioSources = UnityEngine.Object.FindObjectsOfTypeAll(typeof(AudioSource)) as AudioSource[];
+		foreach (AudioSource source in audioSources)
 		{
-			if (a.active)
+			if (source.active)
 			{
-				a.PlayOneShot(this.AUDIO_pip1, 0f);
+				source.PlayOneShot(this.AUDIO_pip1, 0f);
 			}
 			if (NodeSystem.sound)
 			{
-				a.mute = false;
+				source.mute = false;
 			}
 			else
 			{
-				a.mute = true;
+				source.mute = true;
 			}
 		}
 	}
@@ -2347,7 +2347,7 @@ public class ShipController : MonoBehaviour
 		}
 		if (!(this.MainMenuGUIX <= -this._screen.x * 0.51f))
 		{
-			float o_d = 0.03f;
+			float leftMargin = 0.03f;
 			string[] qualityNames = UnityEngine.QualitySettings.names;
 			GUI.DrawTexture(new Rect(this.MainMenuGUIX + 0, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), this.InGameMainMenu_BackGround);
 			if (GUI.Button(new Rect(this._screen.x - this.ButtonSize, 0f, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[23]))
@@ -2357,7 +2357,7 @@ public class ShipController : MonoBehaviour
 			}
 			// Sensitivity cycles through 1–10 and is saved. InGameMainMenu_Indicator is indexed by
 			// it and by ViewDistance (0–10), so it needs 11 entries.
-			if (GUI.Button(new Rect(this.MainMenuGUIX + this._screen.x * o_d, this._screen.y * 0.55f, this.ButtonSize, this.ButtonSize), this.InGameMainMenu_Indicator[(int)this.fps_multipler]))
+			if (GUI.Button(new Rect(this.MainMenuGUIX + this._screen.x * leftMargin, this._screen.y * 0.55f, this.ButtonSize, this.ButtonSize), this.InGameMainMenu_Indicator[(int)this.fps_multipler]))
 			{
 				this.audio.PlayOneShot(this.AUDIO_Zoom, 0.7f);
 				this.fps_multipler += 1f;
@@ -2367,7 +2367,7 @@ public class ShipController : MonoBehaviour
 				}
 				PlayerPrefs.SetInt("MoveSensivity", (int)this.fps_multipler);
 			}
-			if (GUI.Button(new Rect(this.MainMenuGUIX + this._screen.x * o_d, this._screen.y * 0.32f, this.ButtonSize, this.ButtonSize), this.InGameMainMenu_Indicator[this.ViewDistance]))
+			if (GUI.Button(new Rect(this.MainMenuGUIX + this._screen.x * leftMargin, this._screen.y * 0.32f, this.ButtonSize, this.ButtonSize), this.InGameMainMenu_Indicator[this.ViewDistance]))
 			{
 				this.audio.PlayOneShot(this.AUDIO_Zoom, 0.7f);
 				this.ViewDistance++;
@@ -2404,17 +2404,17 @@ public class ShipController : MonoBehaviour
 			}
 			if (NodeSystem.HighGraphicQuality == 1)
 			{
-				GUI.DrawTexture(new Rect(this.MainMenuGUIX + this._screen.x * o_d, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), this.GUI_ICONS[31]);
+				GUI.DrawTexture(new Rect(this.MainMenuGUIX + this._screen.x * leftMargin, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), this.GUI_ICONS[31]);
 			}
 			if (NodeSystem.HighGraphicQuality == 2)
 			{
-				GUI.DrawTexture(new Rect(this.MainMenuGUIX + this._screen.x * o_d, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), this.GUI_ICONS[32]);
+				GUI.DrawTexture(new Rect(this.MainMenuGUIX + this._screen.x * leftMargin, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), this.GUI_ICONS[32]);
 			}
 			if (NodeSystem.HighGraphicQuality == 3)
 			{
-				GUI.DrawTexture(new Rect(this.MainMenuGUIX + this._screen.x * o_d, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), this.GUI_ICONS[34]);
+				GUI.DrawTexture(new Rect(this.MainMenuGUIX + this._screen.x * leftMargin, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), this.GUI_ICONS[34]);
 			}
-			if (GUI.Button(new Rect(this.MainMenuGUIX + this._screen.x * o_d, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), string.Empty))
+			if (GUI.Button(new Rect(this.MainMenuGUIX + this._screen.x * leftMargin, this._screen.y * 0.12f, this.ButtonSize * 1, this.ButtonSize * 1), string.Empty))
 			{
 				// Quality cycles through 1, 2, 3 and back to 1, applied immediately.
 				NodeSystem.HighGraphicQuality += 1;
@@ -2449,12 +2449,12 @@ public class ShipController : MonoBehaviour
 
 	public virtual void NewGUI_DephtController()
 	{
-		float DepthMaxMultiplier = 2.4f;
-		float X_Border = 0.2f;
+		float PeriscopeDownHeight = 2.4f;
+		float Y_Border = 0.2f;
 		float BeginX = this._screen.x * 0.89f;
 		if (!this.Depht)
 		{
-			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * X_Border + this.ButtonSize * 2, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[22]))
+			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * Y_Border + this.ButtonSize * 2, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[22]))
 			{
 				this.Depht = !this.Depht;
 				this.audio.PlayOneShot(this.AUDIO_Zoom, 0.7f);
@@ -2462,7 +2462,7 @@ public class ShipController : MonoBehaviour
 		}
 		else
 		{
-			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * X_Border + this.ButtonSize * 2, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[21]))
+			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * Y_Border + this.ButtonSize * 2, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[21]))
 			{
 				this.Depht = !this.Depht;
 				this.audio.PlayOneShot(this.AUDIO_Zoom, 0.7f);
@@ -2509,7 +2509,7 @@ public class ShipController : MonoBehaviour
 		// Tomahawk launch, and below −4, so silent running stays available.
 		if (this.Warning_ship && !NodeSystem.Underwater && NodeSystem.ToolTipp && this.WarningBlinkOn)
 		{
-			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * X_Border + this.ButtonSize, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[37]))
+			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * Y_Border + this.ButtonSize, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[37]))
 			{
 				ShipController.target_depth = -5.5f;
 				NodeSystem.ItemGetString = "Periscope depth!";
@@ -2521,7 +2521,7 @@ public class ShipController : MonoBehaviour
 		}
 		else
 		{
-			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * X_Border + this.ButtonSize, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[16]))
+			if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * Y_Border + this.ButtonSize, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[16]))
 			{
 				ShipController.target_depth = -5.5f;
 				NodeSystem.ItemGetString = "Periscope depth!";
@@ -2531,7 +2531,7 @@ public class ShipController : MonoBehaviour
 				this.audio.PlayOneShot(this.AUDIO_Dive, 0.4f);
 			}
 		}
-		if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * X_Border, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[15]))
+		if (GUI.Button(new Rect(BeginX - this.ButtonSize * 0.9f, this._screen.y * Y_Border, this.ButtonSize, this.ButtonSize), this.GUI_ICONS[15]))
 		{
 			NodeSystem.ItemGetString = "Surfacing!";
 			ShipController.target_depth = 0.5f;
@@ -2548,10 +2548,10 @@ public class ShipController : MonoBehaviour
 			else
 			{
 				// Casting 2.4 to int gives a lowered periscope height of 2, against 5 when raised.
-				this.Periscope_Up_pos = (int)DepthMaxMultiplier;
+				this.Periscope_Up_pos = (int)PeriscopeDownHeight;
 			}
-			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border, this._screen.x - BeginX, this._screen.y * (1 - X_Border)), this.NewGUI_Depht_Backgorund);
-			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border + this.NewGUI_Depht_TouchYPosition, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Depht_Indicator1);
+			GUI.DrawTexture(new Rect(BeginX, this._screen.y * Y_Border, this._screen.x - BeginX, this._screen.y * (1 - Y_Border)), this.NewGUI_Depht_Backgorund);
+			GUI.DrawTexture(new Rect(BeginX, this._screen.y * Y_Border + this.NewGUI_Depht_TouchYPosition, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Depht_Indicator1);
 			GUI.DrawTexture(new Rect(BeginX, this.NewGUI_Depht_Indicator2_position, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Depht_Indicator2);
 			GUI.Label(new Rect(BeginX + this._screen.x * 0.02f, this.NewGUI_Depht_Indicator2_position - this._screen.x * 0.015f, this._screen.x - BeginX, this._screen.x - BeginX), this.transform.position.y.ToString("F2") + "m");
 			if (!ShipController.depht_controll_bybutton)
@@ -2572,10 +2572,10 @@ public class ShipController : MonoBehaviour
 				// drives the slider.
 				if (!(Input.GetTouch(0).position.x <= this._screen.x * 0.9f))
 				{
-					if (!(Input.GetTouch(0).position.y >= this._screen.y * (1 - X_Border)))
+					if (!(Input.GetTouch(0).position.y >= this._screen.y * (1 - Y_Border)))
 					{
-						this.NewGUI_Depht_TouchYPosition = (int)(this._screen.y - Input.GetTouch(0).position.y - this._screen.y * X_Border);
-						this.NewGUI_Depht_Precent = this.NewGUI_Depht_TouchYPosition / this._screen.y * (1 + X_Border);
+						this.NewGUI_Depht_TouchYPosition = (int)(this._screen.y - Input.GetTouch(0).position.y - this._screen.y * Y_Border);
+						this.NewGUI_Depht_Precent = this.NewGUI_Depht_TouchYPosition / this._screen.y * (1 + Y_Border);
 						ShipController.depht_controll_bybutton = false;
 					}
 				}
@@ -2583,8 +2583,8 @@ public class ShipController : MonoBehaviour
 		}
 		else
 		{
-			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border, this._screen.x - BeginX, this._screen.y * (1 - X_Border)), this.NewGUI_Propulsion_Backgorund);
-			GUI.DrawTexture(new Rect(BeginX, this._screen.y * X_Border + this.NewGUI_Propulsion_TouchYPosition, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Propulsion_Indicator1);
+			GUI.DrawTexture(new Rect(BeginX, this._screen.y * Y_Border, this._screen.x - BeginX, this._screen.y * (1 - Y_Border)), this.NewGUI_Propulsion_Backgorund);
+			GUI.DrawTexture(new Rect(BeginX, this._screen.y * Y_Border + this.NewGUI_Propulsion_TouchYPosition, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Propulsion_Indicator1);
 			GUI.DrawTexture(new Rect(BeginX, this.NewGUI_Propulsion_Indicator2_position, this._screen.x - BeginX, this._screen.x - BeginX), this.NewGUI_Propulsion_Indicator2);
 			this.Fuellevel = ShipController.DieselStatus / NodeSystem.Ship_OilTank * 100;
 			float MaxSpeedOffset = NodeSystem.Ship_MaxPropulsion * 2;
@@ -2614,13 +2614,13 @@ public class ShipController : MonoBehaviour
 			{
 				if (!(Input.GetTouch(0).position.x <= this._screen.x * 0.9f))
 				{
-					if (!(Input.GetTouch(0).position.y >= this._screen.y * (1 - X_Border)))
+					if (!(Input.GetTouch(0).position.y >= this._screen.y * (1 - Y_Border)))
 					{
 						// The touch is measured from the top of the slider area. Example: on a
 						// 1000 px tall screen, a touch 300 px from the bottom gives 1000−300−200 =
 						// 500, then 500/1000·1.2 = 0.6, which is a slight reverse.
-						this.NewGUI_Propulsion_TouchYPosition = (int)(this._screen.y - Input.GetTouch(0).position.y - this._screen.y * X_Border);
-						this.NewGUI_Propulsion_Precent = this.NewGUI_Propulsion_TouchYPosition / this._screen.y * (1 + X_Border);
+						this.NewGUI_Propulsion_TouchYPosition = (int)(this._screen.y - Input.GetTouch(0).position.y - this._screen.y * Y_Border);
+						this.NewGUI_Propulsion_Precent = this.NewGUI_Propulsion_TouchYPosition / this._screen.y * (1 + Y_Border);
 					}
 				}
 			}
@@ -3093,16 +3093,16 @@ public class ShipController : MonoBehaviour
 		// Random.Range excludes its maximum.
 		if (this.PlasmaWeapon_Recharge_time == 60 && this.PlasmeRayEnemy != null)
 		{
-			int em = UnityEngine.Random.Range(3000, 9000);
+			int damage = UnityEngine.Random.Range(3000, 9000);
 			ShipController.BatteryStatus -= 25;
 			if (this.PlasmeRayEnemy != null)
 			{
-				this.PlasmeRayEnemy.GetComponent<health>().Health -= em;
+				this.PlasmeRayEnemy.GetComponent<health>().Health -= damage;
 			}
-			NodeSystem.ItemGetString = "Plasma Damage: " + em.ToString("F0") + " sp";
-			GameObject pl = (GameObject)UnityEngine.Object.Instantiate(this.Plasma_Expolsion, this.ExplosionVector, Quaternion.identity);
-			pl.transform.localScale = new Vector3(3f, 3f, 3f);
-			pl.SetActive(true);
+			NodeSystem.ItemGetString = "Plasma Damage: " + damage.ToString("F0") + " sp";
+			GameObject explosion = (GameObject)UnityEngine.Object.Instantiate(this.Plasma_Expolsion, this.ExplosionVector, Quaternion.identity);
+			explosion.transform.localScale = new Vector3(3f, 3f, 3f);
+			explosion.SetActive(true);
 		}
 	}
 
@@ -3229,14 +3229,14 @@ public class ShipController : MonoBehaviour
 
 	public virtual void TorpedoPeriscope()
 	{
-		float DepthMaxMultiplier = 2.4f;
+		float PeriscopeDownHeight = 2.4f;
 		if (this.Periscope_Up)
 		{
 			this.Periscope_Up_pos = 5;
 		}
 		else
 		{
-			this.Periscope_Up_pos = (int)DepthMaxMultiplier;
+			this.Periscope_Up_pos = (int)PeriscopeDownHeight;
 		}
 		this.Periscope_Ray();
 		if (this.InputtouchCount > 0)
@@ -3421,9 +3421,9 @@ public class ShipController : MonoBehaviour
 		}
 	}
 
-	public virtual void OnCollisionEnter(Collision @object)
+	public virtual void OnCollisionEnter(Collision collision)
 	{
-		if ((@object.gameObject.tag == "combine") || (@object.gameObject.tag == "uboat"))
+		if ((collision.gameObject.tag == "combine") || (collision.gameObject.tag == "uboat"))
 		{
 			// A collision with "combine" or "uboat" costs 5 health per unit of speed and kills all
 			// thrust. Example: speed 12 costs 60.
