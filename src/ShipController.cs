@@ -2706,7 +2706,7 @@ public class ShipController : MonoBehaviour
 		}
 		if (this.InputtouchCount == 1)
 		{
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit, this.raycastRange) && this.hitpointObject != null && !this.lookOk)
 			{
 				// A hit is flattened to y 0 and used as the heading. lookOk blocks further picks
@@ -3071,7 +3071,7 @@ public class ShipController : MonoBehaviour
 
 	public virtual void Plasma_Ray()
 	{
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		// A ray that hits something other than "uboat" or "typhoon" leaves the previous enemy and
 		// ready state unchanged; only a complete miss clears them.
 		if (Physics.Raycast(this.PlasmaWeapon_Root.transform.position, this.PlasmaWeapon_Root.transform.forward, out hit, 400f))
@@ -3397,7 +3397,7 @@ public class ShipController : MonoBehaviour
 
 	public virtual void Periscope_Ray()
 	{
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		// Only "uboat" hits below a height of 1 become targetable. A later hit on anything else
 		// keeps the last targetable object until the ray misses entirely.
 		if (Physics.Raycast(this.Periscope_Camera.transform.position, this.Periscope_Camera.transform.forward, out hit, 850f))
